@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class SFXLoopBox : MonoBehaviour
+{
+	public List<SoundBox> LoopedSFXList = new List<SoundBox>();
+	public static SFXLoopBox instance = null;
+	
+	// Use this for initialization
+	void Start () {
+		instance = this;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	// choose a sound clip
+	public void Play(string music_name) {
+		PlayLoopedSFX(music_name);
+	}
+}

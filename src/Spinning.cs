@@ -1,0 +1,91 @@
+using UnityEngine;
+
+public class Spinning : MonoBehaviour {
+
+	public enum Axis {
+		X, Y, Z
+	}
+	
+	public float RotationSpd		= 30;
+	public Axis AxisToRotate		= Axis.Y;
+	public bool CounterClockwise	= true;
+	
+	
+	// skewdness SFX
+	float EndAngle;
+	float SpinTimer;
+	bool FixedSpinning;
+	
+	void Start () {
+	}
+	
+	void Update () {
+		UpdateSpin();
+		
+		CheckForSpinFromToEnd();
+	}
+	
+	/// <summary>
+	/// The angle is read back from eulerAngles every frame, so it stays in Unity's 0-360 form.
+	/// </summary>
+	void UpdateSpin() {
+		float x = transform.eulerAngles.x;
+		float y = transform.eulerAngles.y;
+		float z = transform.eulerAngles.z;
+		
+		float spd = RotationSpd * Time.deltaTime;
+		spd = (CounterClockwise) ? spd : -spd;
+		switch(AxisToRotate) {
+		case Axis.X:
+			x += spd;
+			break;
+		case Axis.Y:
+			y  += spd;
+			break;
+		case Axis.Z:
+			z += spd;
+			break;
+		}
+		transform.eulerAngles = new Vector3(x, y, z);
+	}
+	
+	/// <summary>
+	/// When a timed spin ends, it snaps to the exact end angle and disables the component, so drift
+	/// from frame steps doesn't build up.
+	/// </summary>
+	void CheckForSpinFromToEnd() {
+		SpinTimer -= Time.deltaTime;
+		if (FixedSpinning && SpinTimer <= 0.0f) {
+			transform.eulerAngles = GetEulerAngleVecBasedOnAxis(EndAngle);
+			enabled = false;				// skewdness SFX
+		}
+	}
+	
+	// skewdness SFX
+	public void SpinFromTo(float start_angle, float end_angle) {
+		transform.eulerAngles = GetEulerAngleVecBasedOnAxis(start_angle);
+		// The time is the angle span over the speed. For example, 90 degrees at 30 per second
+		// takes 3 s. The sign of the spin still comes from CounterClockwise, not from the two
+		// angles.
+		SpinTimer = Mathf.Abs((start_angle - end_angle) / RotationSpd);
+		EndAngle = end_angle;
+		enabled = true;
+		FixedSpinning = true;
+	}
+	
+	private Vector3 GetEulerAngleVecBasedOnAxis(float angle) {
+		Vector3 vec = transform.eulerAngles;
+		switch(AxisToRotate) {
+		case Axis.X:
+			vec.x = angle;
+			break;
+		case Axis.Y:
+			vec.y = angle;
+			break;
+		case Axis.Z:
+			vec.z = angle;
+			break;
+		}
+		return vec;
+	}
+}
