@@ -1,0 +1,218 @@
+// Stand-in for the Unity engine's physics: not a physics engine. Rigidbodies move by their velocity
+// (no gravity); box and sphere colliders are tested for overlap each step as axis-aligned volumes;
+// OnTriggerEnter/Stay/Exit and OnCollisionEnter are sent as Unity sends them; a moving body is
+// pushed sideways out of a solid collider that has no body of its own.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+    public class Rigidbody : Component {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public float mass = 1f;
+        public float drag;
+        public float angularDrag = 0.05f;
+        public bool isKinematic;
+        public bool useGravity;
+        public bool freezeRotation;
+
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        public void AddForce(Vector3 force, ForceMode mode) {
+            switch (mode) {
+                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
+                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                default: velocity += force; break;
+            }
+        }
+        public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier) {
+            Vector3 d = transform.position - position;
+            float dist = d.magnitude;
+            if (radius > 0 && dist > radius) return;
+            float falloff = radius > 0 ? 1f - dist / radius : 1f;
+            AddForce(d.normalized * force * falloff, ForceMode.Force);
+        }
+    }
+
+    public class Collider : Component {
+        [SerializeField] bool m_Enabled = true;
+        public bool isTrigger;
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
+        internal virtual bool IsSphere(out Vector3 c, out float r) { c = Vector3.zero; r = 0; return false; }
+    }
+
+    public class BoxCollider : Collider {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        internal override void Bounds(out Vector3 min, out Vector3 max) {
+            min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue); max = -min;
+            for (int i = 0; i < 8; i++) {
+                Vector3 corner = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+                Vector3 p = transform.TransformPoint(corner);
+                min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
+                max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+            }
+        }
+    }
+
+    public class SphereCollider : Collider {
+        public Vector3 center;
+        public float radius = 0.5f;
+        internal override bool IsSphere(out Vector3 c, out float r) {
+            Vector3 s = transform.lossyScale;
+            c = transform.TransformPoint(center);
+            r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+            return true;
+        }
+        internal override void Bounds(out Vector3 min, out Vector3 max) {
+            Vector3 c; float r;
+            IsSphere(out c, out r);
+            min = c - Vector3.one * r; max = c + Vector3.one * r;
+        }
+    }
+
+    public class Collision {
+        public GameObject gameObject { get; internal set; }
+        public Collider collider { get; internal set; }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public static class Physics {
+        static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        internal static void Reset() { s_Touching.Clear(); }
+
+        static List<Collider> LiveColliders() {
+            List<Collider> list = new List<Collider>();
+            foreach (GameObject go in Engine.s_Objects)
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.m_Components)
+                        if (c is Collider && ((Collider)c).enabled) list.Add((Collider)c);
+            return list;
+        }
+
+        static bool Overlap(Collider a, Collider b) {
+            Vector3 ca, cb; float ra, rb;
+            bool sa = a.IsSphere(out ca, out ra), sb = b.IsSphere(out cb, out rb);
+            if (sa && sb) return (ca - cb).sqrMagnitude < (ra + rb) * (ra + rb);
+            if (sa) return SphereBox(ca, ra, b);
+            if (sb) return SphereBox(cb, rb, a);
+            Vector3 amin, amax, bmin, bmax;
+            a.Bounds(out amin, out amax); b.Bounds(out bmin, out bmax);
+            return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
+        }
+
+        static bool SphereBox(Vector3 c, float r, Collider box) {
+            Vector3 min, max;
+            box.Bounds(out min, out max);
+            Vector3 p = new Vector3(Mathf.Clamp(c.x, min.x, max.x), Mathf.Clamp(c.y, min.y, max.y), Mathf.Clamp(c.z, min.z, max.z));
+            return (p - c).sqrMagnitude < r * r;
+        }
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius) {
+            List<Collider> hits = new List<Collider>();
+            foreach (Collider c in LiveColliders()) {
+                Vector3 cc; float r;
+                if (c.IsSphere(out cc, out r) ? (cc - position).sqrMagnitude < (r + radius) * (r + radius) : SphereBox(position, radius, c))
+                    hits.Add(c);
+            }
+            return hits.ToArray();
+        }
+
+        /// <summary>The collider a ray straight down at this point meets: solid ones before triggers, then the highest.</summary>
+        internal static Collider TopColliderAt(Vector3 point) {
+            Collider best = null; float bestTop = float.MinValue;
+            foreach (Collider c in LiveColliders()) {
+                Vector3 min, max;
+                c.Bounds(out min, out max);
+                if (point.x < min.x || point.x > max.x || point.z < min.z || point.z > max.z) continue;
+                float top = max.y - (c.isTrigger ? 1e6f : 0);
+                if (top > bestTop) { best = c; bestTop = top; }
+            }
+            return best;
+        }
+
+        static void Send(Collider to, string message, object arg) {
+            to.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+            Rigidbody body = to.attachedRigidbody;
+            if (body != null && body.gameObject != to.gameObject)
+                body.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+        }
+
+        internal static void Step(float dt) {
+            foreach (GameObject go in Engine.s_Objects.ToArray()) {
+                if (!go.activeInHierarchy) continue;
+                Rigidbody body = go.GetComponent<Rigidbody>();
+                if (body == null || body.isKinematic) continue;
+                go.transform.position += body.velocity * dt;
+                if (body.drag > 0) body.velocity *= 1f / (1f + body.drag * dt);
+            }
+
+            List<Collider> live = LiveColliders();
+            List<(Collider, Vector3, Vector3)> boxes = new List<(Collider, Vector3, Vector3)>();
+            foreach (Collider c in live) {
+                Vector3 min, max;
+                c.Bounds(out min, out max);
+                boxes.Add((c, min, max));
+            }
+            boxes.Sort((p, q) => p.Item2.x.CompareTo(q.Item2.x));
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < boxes.Count; i++) {
+                for (int j = i + 1; j < boxes.Count && boxes[j].Item2.x <= boxes[i].Item3.x; j++) {
+                    Collider a = boxes[i].Item1, b = boxes[j].Item1;
+                    if (a.gameObject == b.gameObject) continue;
+                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if (ra == null && rb == null) continue;
+                    if (ra != null && ra == rb) continue;
+                    if (!Overlap(a, b)) continue;
+                    if (!a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
+                    (Collider, Collider) key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
+                    now.Add(key);
+                }
+            }
+
+            foreach ((Collider a, Collider b) in now) {
+                bool trigger = a.isTrigger || b.isTrigger;
+                bool entering = !s_Touching.Contains((a, b));
+                if (trigger) {
+                    string msg = entering ? "OnTriggerEnter" : "OnTriggerStay";
+                    if (a.gameObject && b.gameObject) { Send(a, msg, b); Send(b, msg, a); }
+                } else {
+                    PushOut(a, b); PushOut(b, a);
+                    if (entering && a.gameObject && b.gameObject) {
+                        Send(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
+                        Send(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                    }
+                }
+            }
+            foreach ((Collider a, Collider b) in s_Touching) {
+                if (now.Contains((a, b)) || !a.gameObject || !b.gameObject) continue;
+                if (!a.enabled || !b.enabled || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
+                if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
+            }
+            s_Touching = now;
+        }
+
+        /// <summary>Moves a free body sideways out of a solid collider that has no free body, along the
+        /// shallower of x and z; a contact that is shallowest in y (standing on a floor) is left alone.</summary>
+        static void PushOut(Collider mover, Collider solid) {
+            Rigidbody body = mover.attachedRigidbody, other = solid.attachedRigidbody;
+            if (body == null || body.isKinematic || (other != null && !other.isKinematic)) return;
+            Vector3 amin, amax, bmin, bmax;
+            mover.Bounds(out amin, out amax); solid.Bounds(out bmin, out bmax);
+            float px = Math.Min(amax.x - bmin.x, bmax.x - amin.x), py = Math.Min(amax.y - bmin.y, bmax.y - amin.y), pz = Math.Min(amax.z - bmin.z, bmax.z - amin.z);
+            if (py <= px && py <= pz) return;
+            Vector3 move = px < pz
+                ? new Vector3(amax.x - bmin.x < bmax.x - amin.x ? -px : px, 0, 0)
+                : new Vector3(0, 0, amax.z - bmin.z < bmax.z - amin.z ? -pz : pz);
+            body.transform.position += move;
+            if (px < pz) body.velocity = new Vector3(0, body.velocity.y, body.velocity.z);
+            else body.velocity = new Vector3(body.velocity.x, body.velocity.y, 0);
+        }
+    }
+}
