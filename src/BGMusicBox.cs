@@ -70,6 +70,21 @@ public partial class BGMusicBox : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Plays the named track looped, stops the others and records it as the latest music; repeating
+	/// it for the track already playing changes nothing.
+	/// </summary>
+	void PlayBG(string music_name) {
+		foreach (SoundBox box in BGList) {
+			if (box.gameObject.name == music_name) {
+				box.PlayLooped(false);
+			} else if (box.AudioSrc.isPlaying) {
+				box.Stop();
+			}
+		}
+		LastestMusic = music_name;
+	}
+	
 	public void UpdateBGVolume(float volume) {
 		foreach (SoundBox box in BGList){
 			// Every box in the list gets the same scaled volume.

@@ -15,7 +15,7 @@ public class ChangeTabByKeypress : MonoBehaviour {
 	/// </summary>
 	void Update () {
         if (Input.GetKeyDown(KeyCode.Tab) && SkillUI.instance.ShowInventory) {
-            if (InventorySystem.instance.InvMode == InventorySystem.InventoryModes.SetGemMode) {
+            if (InventorySystem.instance.InvMode == InventorySystem.InventoryModes.GridMode) {
                 CombineModeBtn.SendMessage("OnClick");
                 InventorySystem.instance.ChangeSkillUITab(InventorySystem.SkillUITabs.CombineGemTab);
             }

@@ -117,7 +117,7 @@ public class GridBtn : MonoBehaviour {
 					// drag.
 					if (Input.GetKey(KeyCode.LeftShift) == true) {
 
-						if (InventorySystem.instance.InvMode == InventorySystem.InventoryModes.SkillGridMode) {
+						if (InventorySystem.instance.InvMode == InventorySystem.InventoryModes.GridMode) {
 							int row, col;
 							// Needs a valid active skill and a free cell in its grid; otherwise
 							// shift-click does nothing.

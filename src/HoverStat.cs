@@ -102,9 +102,9 @@ public class HoverStat : MonoBehaviour
 		if (HoverGridBtn != null)
 		{
 			Transform MB_Sprite = HoverGridBtn.transform.FindChild("MB_Sprite");
-			// Hovering removes the highlight from inventory and skeleton slots but leaves skill UI
-			// slots as they are.
-			if (HoverGridBtn.MyGridType != GridBtn.GridBtnType.SkillUIGrid)
+			// Hovering removes the highlight from inventory and skeleton slots but leaves the
+			// combine slots as they are.
+			if (HoverGridBtn.MyGridType != GridBtn.GridBtnType.CombineGrid)
 				HoverGridBtn.HighlightGrid(false);
 
 			if (MB_Sprite != null)

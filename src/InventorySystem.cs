@@ -118,6 +118,8 @@ public class InventorySystem : MonoBehaviour
 	{
 		// Delayed so skeletons can finish their own setup before their stats are counted.
 		yield return new WaitForSeconds(0.05f);
+		// A level starts with the gems saved at the end of the last one.
+		SaveLoadGame.GetInstance().Load();
 		UpdateStats();
 	}
 

@@ -19,4 +19,20 @@ public partial class SFXLoopBox : MonoBehaviour
 	public void Play(string music_name) {
 		PlayLoopedSFX(music_name);
 	}
+
+	void PlayLoopedSFX(string music_name) {
+		foreach (SoundBox box in LoopedSFXList) {
+			if (box.gameObject.name == music_name) {
+				box.PlayLooped(false);
+			}
+		}
+	}
+
+	public void Stop(string music_name) {
+		foreach (SoundBox box in LoopedSFXList) {
+			if (box.gameObject.name == music_name) {
+				box.Stop();
+			}
+		}
+	}
 }
