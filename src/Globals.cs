@@ -101,11 +101,12 @@ public class Globals : MonoBehaviour {
 
     /// <summary>
     /// The short delay lets other objects run their own Start before the first checkpoint is
-    /// unlocked.
+    /// unlocked and the starting room is entered, which loads its spawn data.
     /// </summary>
     private IEnumerator startLateOpen() {
         yield return new WaitForSeconds(0.2f);
         CheckpointUnlocker.instance.UnlockNext();
+        RoomSpawnTrigger.EnterNewRoom();
         yield break;
     }
 

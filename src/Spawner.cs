@@ -87,9 +87,9 @@ public class Spawner : MonoBehaviour {
 
     private void SpawnMonsterInQueue()
     {
-        // Only values are read and changed inside the loop, while SpawnMonster sets them through
-        // its coroutine.
-        foreach( KeyValuePair<int,bool> run in MonsterSpawnRunning)
+        // SpawnMonster's coroutine sets a running flag as soon as it starts, so the loop walks a
+        // copy of the flags.
+        foreach( KeyValuePair<int,bool> run in new List<KeyValuePair<int,bool>>(MonsterSpawnRunning))
         {
             int keyCopy = run.Key; //copy of key in case done in foreach
             //Dictionary doesnt allow edit while inside forcearr

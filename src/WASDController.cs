@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the player with W, A, S and D while Globals.PlayerHasControl. The push is speed times the
-/// three modifiers; the rigidbody's drag sets the top speed, so knock-backs still carry the player.
+/// Moves the player with W, A, S and D while Globals.PlayerHasControl. The push is an acceleration of
+/// speed times the three modifiers; the rigidbody's drag sets the top speed, so knock-backs still
+/// carry the player.
 /// </summary>
 public class WASDController : MonoBehaviour
 {
@@ -34,7 +35,7 @@ public class WASDController : MonoBehaviour
 			return;
 
 		dir.Normalize();
-		rigidbody.AddForce(dir * speed * SpeedModifier * SpeedModifierForSlow * SpeedModifierForMsgPrompt);
+		rigidbody.AddForce(dir * speed * SpeedModifier * SpeedModifierForSlow * SpeedModifierForMsgPrompt, ForceMode.Acceleration);
 		Globals.PlayerObjectModel.rotation = Quaternion.LookRotation(dir);
 	}
 }

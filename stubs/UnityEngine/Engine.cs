@@ -154,7 +154,10 @@ namespace UnityEngine {
         }
 
         internal static void LogException(Exception e) {
-            string where = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+            string where = "";
+            if (e.StackTrace != null)
+                foreach (string frame in e.StackTrace.Split('\n'))
+                    if (!frame.Trim().StartsWith("at System.")) { where = frame.Trim(); break; }
             Debug.LogError(e.GetType().Name + ": " + e.Message + " " + where);
         }
 
