@@ -37,6 +37,7 @@ public class ActualSkillDash : SkillBase
 
 		GameObject player = Globals.PlayerObject;
 		player.rigidbody.velocity = d * (distance / DashTime);
+		player.GetComponent<PlayerSpecificBehaviours>().DashVelocity = player.rigidbody.velocity;
 		player.GetComponent<PlayerSpecificBehaviours>().DashingTime = DashTime;
 		player.GetComponent<AllFlags>().IsDashing = true;
 		Globals.PlayerDashing = true;

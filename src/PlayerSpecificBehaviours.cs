@@ -7,6 +7,10 @@ using UnityEngine;
 public class PlayerSpecificBehaviours : MonoBehaviour
 {
 	public float DashingTime = 0.0f;
+	/// <summary>
+	/// Held while the dash lasts, so the player's drag does not cut it short.
+	/// </summary>
+	public Vector3 DashVelocity;
 	public static float JumpingTime = 0.0f;
 
 	void Update()
@@ -16,6 +20,7 @@ public class PlayerSpecificBehaviours : MonoBehaviour
 
 		if (DashingTime > 0.0f)
 		{
+			rigidbody.velocity = DashVelocity;
 			DashingTime -= Time.deltaTime;
 			if (DashingTime <= 0.0f)
 				EndDash();
