@@ -57,8 +57,8 @@ public static class Commands
                     Driver.SetKey(k, false);
                     Driver.Frame();
                     break;
-                case "hold": Driver.SetKey(Key(w[1]), true); break;
-                case "release": Driver.SetKey(Key(w[1]), false); break;
+                case "hold": Driver.SetKey(Key(w[1]), true); Driver.Frame(); break;
+                case "release": Driver.SetKey(Key(w[1]), false); Driver.Frame(); break;
                 case "aim": Driver.AimAt(new Vector3(F(w[1]), 0, F(w[2]))); Driver.Frame(); break;
                 case "click": UICamera.Click(Need(w[1])); Driver.Frame(); break;
                 case "hover": UICamera.Hover(Need(w[1])); Driver.Frame(); break;

@@ -12,7 +12,7 @@ public static partial class Levels
 {
     static readonly string[] SkillNames = { "PacketBurst", "Chainsaw", "Dash", "Heal" };
     /// <summary>Per skill, the cells GridUnlock opens level by level; they start locked.</summary>
-    static readonly int[][] LockedCells = { new[] { 6, 8, 4, 5 }, new[] { 8, 4, 7, 3 }, new[] { 2, 6, 1 }, new[] { 0, 2, 3, 7 } };
+    static readonly int[][] LockedCells = { new[] { 6, 8, 2, 0 }, new[] { 8, 4, 6, 2 }, new[] { 4, 7, 2, 3 }, new[] { 5, 3, 1, 7 } };
 
     static void Inventory()
     {

@@ -454,6 +454,8 @@ public class InventorySystem : MonoBehaviour
 	
 	public void EnableAllIconBtn(bool toEnable)
 	{
+		foreach (Skeleton TheSkeleton in AllSkeletons)
+			TheSkeleton.IconBtn.SetButtonEnabled(toEnable);
 	}
 	
 	public void SwitchInventoryMode_ToGrid()
