@@ -202,6 +202,7 @@ public static partial class Levels
         List<UISprite> icons = new List<UISprite>();
         foreach (string e in new[] { "Electrocution", "Slow", "FogOfWar", "EnemyRegen", "DefenceWeakened", "Regen" })
             icons.Add(Sprite(e + "Icon", effects, e).GetComponent<UISprite>());
+        icons.ForEach(i => i.enabled = false); // hidden until an effect shows them
         effects.Add<StatusEffectUpdater>(s => s.StatusSprite = icons);
 
         GameObject hp = Obj("HpBar", HUD);

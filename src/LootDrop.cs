@@ -128,14 +128,26 @@ public class LootDrop : MonoBehaviour
 		Chasing = true;
 	}
 
+	// A touch picks the drop up while the inventory has room; once its smaller trigger reaches
+	// the player it becomes a gem. Otherwise it stays, to be tried again on the next touch.
 	void OnTriggerEnter(Collider other)
 	{
-
+		if (other.gameObject.name != "Player")
+			return;
+		if (!PickedUp && InventorySystem.instance.HaveSpace())
+		{
+			PickedUp = true;
+			StartCoroutine(PlayPickUp());
+			SFX_List.instance.PlayOnce(SFX_List.SFX_Name.PickUp, transform.position, 1.0f);
+		}
+		else if (PickedUp && CreateLootMB())
+			ObjectPool.instance.PoolObject(gameObject);
 	}
 
-	static void CreateLootMB()
+	static bool CreateLootMB()
 	{
-
+		return InventorySystem.instance.AddToInventory((MicroBattery.MicroBatteryColour)Random.Range(0, 3),
+			(MicroBattery.MicroBatteryStatsType)Random.Range(0, (int)MicroBattery.MicroBatteryStatsType.NUM_OF_STAT));
 	}
 
 }
