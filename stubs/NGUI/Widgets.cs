@@ -32,7 +32,7 @@ public class UILabel : UIWidget {
 }
 
 public class UIPanel : MonoBehaviour {
-    float mAlpha = 1f;
+    [SerializeField] float mAlpha = 1f;
     /// <summary>Clamped to 0..1, as NGUI's panel does.</summary>
     public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 }
