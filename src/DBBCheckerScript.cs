@@ -29,7 +29,12 @@ public class DBBCheckerScript : MonoBehaviour {
 					// Same formula as DDBFormerScript: i is ones, k tens, l hundreds, so i=3, k=2,
 					// l=1 gives Block_123.
 					string id = "Block_" + (i + k * 10 + l * 100);
-					GameObject.Find(id).gameObject.SetActive(false);
+					// GameObject.Find sees only active objects, so touched blocks are left shown
+					// rather than found again once hidden, and blocks another checker already hid
+					// this frame are skipped.
+					GameObject block = GameObject.Find(id);
+					if (block && !IdsToSave.Contains(id))
+						block.SetActive(false);
 				}
 			}
 		}

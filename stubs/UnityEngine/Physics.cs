@@ -164,6 +164,8 @@ namespace UnityEngine {
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++) {
                 for (int j = i + 1; j < boxes.Count && boxes[j].Item2.x <= boxes[i].Item3.x; j++) {
+                    // Bounds apart in y or z cannot overlap: skipped before the costlier checks.
+                    if (boxes[j].Item2.y >= boxes[i].Item3.y || boxes[i].Item2.y >= boxes[j].Item3.y || boxes[j].Item2.z >= boxes[i].Item3.z || boxes[i].Item2.z >= boxes[j].Item3.z) continue;
                     Collider a = boxes[i].Item1, b = boxes[j].Item1;
                     if (a.gameObject == b.gameObject) continue;
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
