@@ -35,11 +35,11 @@ public class iTween : MonoBehaviour {
         if (lower.ContainsKey("time")) t.time = F(lower["time"]);
         if (lower.ContainsKey("easetype")) t.ease = (EaseType)lower["easetype"];
         if (lower.ContainsKey("name")) t.tweenName = (string)lower["name"];
-        t.Setup();
         return t;
     }
 
-    void Setup() {
+    /// <summary>As iTween does, the start values are read when the tween starts, not when it is made.</summary>
+    void Start() {
         Transform tr = transform;
         if (type == "move") {
             fromV = tr.position;
