@@ -94,7 +94,7 @@ public static partial class Levels
 
     static GameObject Crystal(string name, GameObject room, float x, float z, string colour)
     {
-        GameObject c = Obj(name, room, x, 1, z).Body(false, 20).Box(2, 3, 2, false).Mesh("Crystal" + colour);
+        GameObject c = Obj(name, room, x, 1, z).Body(true).Box(2, 3, 2, false).Mesh("Crystal" + colour);
         c.tag = "Enemy";
         c.Add<CharacterStatus>(s => { s.Hp = s.MaxHp = 150; s.HasHealthBar = false; s.DropItems = false; s.StandardDeathPrefab = Prefabs.DeathEffect; });
         c.Add<GenericEnemyScript>(g => g.enemyType = ENEMYTYPE.CRYSTAL);
