@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -19,6 +20,8 @@ static class Play
         Globals.StopDeathScreens = false;
         Globals.InGame = true;
         Hacks.HacksOn = Hacks.GodMode = Hacks.KeepDoorsOpen = false;
+        GlobalJumpFunction.dir = CameraScript.CameraDirection.NONE;
+        typeof(CameraTrigger).GetField("inside", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         WASDController.speed = 120;
         WASDController.SpeedModifier = WASDController.SpeedModifierForSlow = WASDController.SpeedModifierForMsgPrompt = 1;
         SaveLoadGame.LoadCheatData = false;
