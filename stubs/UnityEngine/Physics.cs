@@ -20,6 +20,7 @@ namespace UnityEngine {
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode) {
+            if (isKinematic) return;
             switch (mode) {
                 case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
                 case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;

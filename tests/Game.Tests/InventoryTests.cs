@@ -9,13 +9,11 @@ public class InventoryTests
 {
     static string SaveFile { get { return Path.Combine(Play.SaveFolder, "SaveGame.txt"); } }
 
-    static void NoSave() { if (File.Exists(SaveFile)) File.Delete(SaveFile); }
 
-    /// <summary>Starts the level with no save, opens the inventory at the start room's checkpoint
+    /// <summary>Starts the level (Play.Level leaves no save), opens the inventory at the start room's checkpoint
     /// and adds the F4 gems: cells 0-8 hold red HP, HP, move; blue move, move, def; yellow def, def, HP.</summary>
     static void OpenWithGems()
     {
-        NoSave();
         Play.Level("TutorialLevel");
         Play.Do("wait 0.5", "key W 0.6", "wait 0.2", "key Space", "wait 0.2", "key F", "key U", "key Z", "key E", "key F4");
         Assert.True(SkillUI.instance.ShowInventory);
@@ -113,7 +111,6 @@ public class InventoryTests
     [Fact]
     public void J16_SkillGridTriggerUnlocksACellInEveryGrid()
     {
-        NoSave();
         Play.Level("TutorialLevel");
         int[] unlocked = { 6, 8, 4, 5 };
         Play.Do("wait 0.5");
@@ -155,14 +152,12 @@ public class InventoryTests
         Assert.Equal(Colour.BLUE, Gem(Inv + "3").ColourType);
         Assert.Equal(new[] { 1, 0, 0 }, Gem(Inv + "20").Stats);
         Assert.Null(Gem(Inv + "8"));
-        NoSave();
         Assert.Empty(Driver.Errors);
     }
 
     [Fact]
     public void SaveClearLoad_RestoresSameGemsToSameCells()
     {
-        NoSave();
         Play.Level("TutorialLevel");
         Play.Do("wait 0.5");
         InventorySystem inv = InventorySystem.instance;
@@ -175,7 +170,6 @@ public class InventoryTests
         Assert.Null(Gem("SkillIconBtn_3/SkillSkeleton_3/GridButton_8"));
 
         SaveLoadGame.GetInstance().Load();
-        NoSave();
         Assert.Equal(GridBtn.SocketState.OCCUPIED, inv.GetSocketState(4, 4));
         Assert.Equal(Colour.BLUE, Gem(Inv + "24").ColourType);
         Assert.Equal(new[] { 2, 3, 4 }, Gem(Inv + "24").Stats);

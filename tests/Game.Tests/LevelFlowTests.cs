@@ -30,9 +30,9 @@ public class LevelFlowTests
     [Fact]
     public void J21_StartMenuShowsPanelsSetsLanguageAndStartsTheTutorialAfresh()
     {
+        Play.Level("StartMenu");
         Directory.CreateDirectory(Play.SaveFolder);
         File.WriteAllText(SaveFile, "-1 0 0 0 2 0 0\n");
-        Play.Level("StartMenu");
         Play.Do("wait 0.1", "click CreditsBtn", "wait 1");
         Assert.Equal(1f, Play.Get<UIPanel>("CreditsPanel").alpha);
         Play.Do("click CreditsPanel/BackBtn", "wait 1");
@@ -61,7 +61,6 @@ public class LevelFlowTests
     [Fact]
     public void J22_ReachingTheExitSavesShowsVictoryAndTheNextLevelRestoresTheGems()
     {
-        if (File.Exists(SaveFile)) File.Delete(SaveFile);
         Play.Level("TutorialLevel");
         Play.Do("wait 0.2");
         InventorySystem.instance.AddToInventory(MicroBattery.MicroBatteryColour.RED, 2, 0, 0, 1, 2);
@@ -96,7 +95,6 @@ public class LevelFlowTests
     [Fact]
     public void J24_CheatsWorkOnlyAfterTypingFuze()
     {
-        if (File.Exists(SaveFile)) File.Delete(SaveFile);
         Play.Level("TutorialLevel");
         Play.Do("wait 0.5", "key F4", "key Keypad6", "wait 0.1");
         Assert.Empty(Gems());

@@ -26,6 +26,7 @@ static class Play
         WASDController.SpeedModifier = WASDController.SpeedModifierForSlow = WASDController.SpeedModifierForMsgPrompt = 1;
         SaveLoadGame.LoadCheatData = false;
         Application.persistentDataPath = SaveFolder;
+        if (Directory.Exists(SaveFolder)) Directory.Delete(SaveFolder, true);
         Driver.ReleaseAllKeys();
         Driver.QuitRequested = false;
         Driver.Output = null;

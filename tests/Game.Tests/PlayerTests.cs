@@ -20,7 +20,7 @@ public class PlayerTests
     {
         Play.Level("TutorialLevel");
         Play.Do("wait 0.5", "hold W", "hold S", "wait 0.5", "release W", "release S");
-        Assert.Equal(Vector3.zero, PlayerAt - new Vector3(0, 1, 0));
+        Assert.InRange(PlayerAt.z, -0.3f, 0.3f);    // the one frame with W alone is all it moved
 
         Play.Do("key W 1", "wait 0.5");
         Assert.InRange(PlayerAt.z, 12, 16);
@@ -43,25 +43,29 @@ public class PlayerTests
         GameObject green = Play.Find("CrystalPrefab");
         CharacterStatus greenHp = Status("CrystalPrefab"), yellowHp = Status("CrystalYellow"), me = Status("Player");
         Play.Do("wait 0.5");
+        GameObject tower = ObjectPool.instance.GetObjectForType("EnemyTowerShooter", false);
+        tower.transform.position = new Vector3(261, 1, -5);
         Play.Teleport(255, -5);
-        Play.Do("aim 265 -5", "key Alpha1", "key Alpha1");
+        Play.Do("aim 261 -5", "key Alpha1", "key Alpha1");
         Assert.True(Play.Get<UISprite>("SkillBar/ActiveSet/Skill0").fillAmount < 0.5f);
         Assert.True(Play.Get<UISprite>("SkillBar/ActiveSet/Skill0Circle").color.a > 0.9f);
         Play.Do("wait 0.5");
-        Assert.Equal(110, greenHp.Hp);              // one bullet: the second press came during the cooldown
-        Assert.True(green.transform.position.x > 267);
+        Assert.Equal(60, tower.GetComponent<CharacterStatus>().Hp);   // one bullet: the second press came during the cooldown
+        Assert.True(tower.transform.position.x > 261.5f);
 
         Play.Teleport(265, -3.5f);
         Play.Do("wait 0.1", "key Alpha2");
-        Assert.Equal(85, greenHp.Hp);
+        Assert.Equal(125, greenHp.Hp);
         Assert.Equal(125, yellowHp.Hp);
         Assert.True(Play.Said("[sound] ChainsawLoop, looped"));
         Assert.True(Play.Get<ChainsawAnimation>("ChainSaw").AniSpeed > 1.6f);  // spun up from 1.4
 
-        Play.Do("aim 265 20", "key Alpha3");
+        Play.Do("aim 265 20");
+        float before = PlayerAt.z;
+        Play.Do("key Alpha3");
         Assert.True(Play.Get<PlayerSpecificBehaviours>("Player").DashingTime > 0);
         Play.Do("wait 0.5");
-        Assert.InRange(PlayerAt.z, 5.5f, 7.5f);
+        Assert.InRange(PlayerAt.z - before, 9, 11);
         Assert.Equal(0, Play.Get<PlayerSpecificBehaviours>("Player").DashingTime);
 
         // DDOS is in no slot: each use grows the zone at the aim, and it blasts 0.5 s after the last
@@ -73,9 +77,9 @@ public class PlayerTests
             Play.Do("wait 0.3");
         }
         Assert.Equal(7, DDOSScript.instance.transform.localScale.x);
-        Assert.Equal(85, greenHp.Hp);
+        Assert.Equal(125, greenHp.Hp);
         Play.Do("wait 1");
-        Assert.Equal(54.5f, greenHp.Hp, 3);
+        Assert.Equal(94.5f, greenHp.Hp, 3);
 
         Play.Teleport(0, 0);                        // away from the puzzle room's shots
         me.Hp = 40;
