@@ -118,8 +118,6 @@ namespace UnityEngine {
             return found;
         }
 
-        internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethods(mb.GetType(), name).Length > 0; }
-
         /// <summary>Calls a message method on one behaviour; false when it has none that fits.</summary>
         internal static bool Call(MonoBehaviour mb, string name, object value) {
             MethodInfo[] methods = FindMethods(mb.GetType(), name);
@@ -161,17 +159,11 @@ namespace UnityEngine {
             Debug.LogError(e.GetType().Name + ": " + e.Message + " " + where);
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options, int direction) {
-            List<MonoBehaviour> targets = new List<MonoBehaviour>();
-            if (direction > 0) {
-                targets.AddRange(go.GetComponents<MonoBehaviour>());
+        internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options, bool broadcast) {
+            List<MonoBehaviour> targets = new List<MonoBehaviour>(go.GetComponents<MonoBehaviour>());
+            if (broadcast)
                 foreach (Transform child in go.transform)
                     Walk(child.gameObject, false, o => targets.AddRange(o.GetComponents<MonoBehaviour>()));
-            } else if (direction < 0) {
-                for (Transform t = go.transform; t != null; t = t.parent) targets.AddRange(t.gameObject.GetComponents<MonoBehaviour>());
-            } else {
-                targets.AddRange(go.GetComponents<MonoBehaviour>());
-            }
             bool received = false;
             foreach (MonoBehaviour mb in targets) if (!mb.m_Destroyed && Call(mb, name, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)

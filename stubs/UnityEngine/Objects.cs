@@ -19,8 +19,6 @@ namespace UnityEngine {
     public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 
     public class Object {
         [NonSerialized] internal bool m_Destroyed;
@@ -81,7 +79,6 @@ namespace UnityEngine {
         public Camera camera { get { return GetComponent<Camera>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
@@ -126,16 +123,12 @@ namespace UnityEngine {
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
         public void SendMessage(string method, object value, SendMessageOptions options) {
-            Engine.SendMessage(this, method, value, options, 0);
+            Engine.SendMessage(this, method, value, options, false);
         }
         public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
-        public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string method, object value, SendMessageOptions options) {
-            Engine.SendMessage(this, method, value, options, 1);
-        }
-        public void SendMessageUpwards(string method, object value, SendMessageOptions options) {
-            Engine.SendMessage(this, method, value, options, -1);
+            Engine.SendMessage(this, method, value, options, true);
         }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
@@ -143,7 +136,6 @@ namespace UnityEngine {
             GameObject[] all = FindGameObjectsWithTag(tag);
             return all.Length > 0 ? all[0] : null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.FindAllWithTag(tag); }
     }
 
@@ -161,14 +153,12 @@ namespace UnityEngine {
         public Camera camera { get { return m_GameObject.camera; } }
         public GUIText guiText { get { return m_GameObject.guiText; } }
         public ParticleSystem particleSystem { get { return m_GameObject.particleSystem; } }
-        public AudioSource audio { get { return m_GameObject.audio; } }
 
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() where T : Component { return m_GameObject.GetComponentInParent<T>(); }
         public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
 
@@ -176,10 +166,7 @@ namespace UnityEngine {
         public void SendMessage(string method, object value) { m_GameObject.SendMessage(method, value); }
         public void SendMessage(string method, SendMessageOptions options) { m_GameObject.SendMessage(method, options); }
         public void SendMessage(string method, object value, SendMessageOptions options) { m_GameObject.SendMessage(method, value, options); }
-        public void BroadcastMessage(string method) { m_GameObject.BroadcastMessage(method); }
         public void BroadcastMessage(string method, SendMessageOptions options) { m_GameObject.BroadcastMessage(method, options); }
-        public void BroadcastMessage(string method, object value, SendMessageOptions options) { m_GameObject.BroadcastMessage(method, value, options); }
-        public void SendMessageUpwards(string method, object value, SendMessageOptions options) { m_GameObject.SendMessageUpwards(method, value, options); }
     }
 
     public class Behaviour : Component {
@@ -199,7 +186,6 @@ namespace UnityEngine {
         [NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { m_Coroutines.Clear(); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -225,9 +211,6 @@ namespace UnityEngine {
                 if (wasActive != gameObject.activeInHierarchy) Engine.RefreshTree(gameObject);
             }
         }
-        public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-        public int childCount { get { return m_Children.Count; } }
-        public Transform GetChild(int i) { return m_Children[i]; }
         public IEnumerator GetEnumerator() { return new List<Transform>(m_Children).GetEnumerator(); }
 
         /// <summary>A direct child by name, or a path of names separated by '/'.</summary>
@@ -241,7 +224,6 @@ namespace UnityEngine {
             }
             return t;
         }
-        public Transform Find(string name) { return FindChild(name); }
 
         public Vector3 lossyScale {
             get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); }
@@ -256,29 +238,23 @@ namespace UnityEngine {
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p) {
             Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public void LookAt(Vector3 target) {
             Vector3 d = target - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
         public void Rotate(float x, float y, float z) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(x, y, z); }
-        public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle) {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void Translate(Vector3 v) { position += rotation * v; }
     }
 }

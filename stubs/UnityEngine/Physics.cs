@@ -13,10 +13,7 @@ namespace UnityEngine {
         public Vector3 angularVelocity;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public bool isKinematic;
-        public bool useGravity;
-        public bool freezeRotation;
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode) {

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
     public class Material : Object {
         public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
     }
 
     public class Mesh : Object { }

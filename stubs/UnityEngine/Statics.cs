@@ -63,12 +63,9 @@ namespace UnityEngine {
         public static bool GetKey(KeyCode key) { return s_Now.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Now.Contains(key) && !s_Before.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !s_Now.Contains(key) && s_Before.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(Parse(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
         public static bool anyKey { get { return s_Now.Count > 0; } }
         public static bool anyKeyDown { get { foreach (KeyCode k in s_Now) if (!s_Before.Contains(k)) return true; return false; } }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 
         /// <summary>OnMouseOver each frame to the collider under the mouse, OnMouseExit when it leaves.</summary>
@@ -128,7 +125,6 @@ namespace UnityEngine {
 
     public static class Debug {
         public static void Log(object message) { StandIn.Driver.Print(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { StandIn.Driver.Print("WARNING: " + message); }
         public static void LogError(object message) {
             StandIn.Driver.Errors.Add(message == null ? "Null" : message.ToString());
             StandIn.Driver.Print("ERROR: " + message);
@@ -187,7 +183,6 @@ namespace UnityEngine.StandIn {
 
         /// <summary>Keeps the mouse over this ground point, whatever the camera does.</summary>
         public static void AimAt(Vector3 ground) { Input.s_AimWorld = ground; Input.BeginFrameMouse(); }
-        public static void MouseAt(Vector3 screen) { Input.s_AimWorld = null; Input.mousePosition = screen; }
 
         public static void RegisterResource(string path, Object asset) { Resources.s_Registered[path] = asset; }
 
