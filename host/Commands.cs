@@ -112,8 +112,7 @@ public static class Commands
             s.Append("\n  ").Append(c.GetType().Name);
             List<string> fields = new List<string>();
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                if (f.DeclaringType.Assembly == c.GetType().Assembly || f.DeclaringType.Namespace == null || f.DeclaringType.Namespace == "UnityEngine")
-                    fields.Add(f.Name + "=" + Value(f.GetValue(c)));
+                fields.Add(f.Name + "=" + Value(f.GetValue(c)));
             foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
                 if (p.Name == "enabled" || p.Name == "alpha" || p.Name == "isPlaying" || p.Name == "text")
                     fields.Add(p.Name + "=" + Value(p.GetValue(c)));
