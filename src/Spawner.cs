@@ -147,7 +147,8 @@ public class Spawner : MonoBehaviour {
             GameObject part = Instantiate(Resources.Load("Particles/SpawnParticleSystem"), obj.transform.position, Quaternion.AngleAxis(90, new Vector3(1.0f, 0.0f, 0.0f))) as GameObject;
             part.transform.parent = Globals.ParticleSystemsHolderObject.transform;
         }
-        MonsterSpawnRunning[spawnAt] = false;
+        // A coroutine left from an earlier load or a stop leaves the new load's flags alone.
+        if (index == SpawnIndex) MonsterSpawnRunning[spawnAt] = false;
     }
 
     public void AddKillCount() { Num_MonsterKilled++; }
@@ -166,7 +167,7 @@ public class Spawner : MonoBehaviour {
     {
         SpawnerActive = false;
         SpawnIndex++;
-        // Running flags are left as they are; coroutines clear their own flags when they exit.
+        // Running flags are left as they are; the next LoadSpawnerData clears them.
         MonsterSpawnQueues.Clear();
     }
 

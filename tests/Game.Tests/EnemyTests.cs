@@ -112,6 +112,19 @@ public class EnemyTests
     }
 
     [Fact]
+    public void ReenteringARoomWhileItsWaveSpawnsKeepsItsWavesGoing()
+    {
+        Play.Level("TutorialLevel");
+        Play.Do("wait 0.5", "key D 1.6", "key Space", "wait 2.5", "key F", "key U", "key Z", "key E", "key F12", "wait 0.2");
+        Play.Do("key Keypad4", "key Keypad6", "wait 1.5");
+        Assert.Equal(new[] { "EnemySplitShooter", "EnemyTowerShooter" }, Spawned().Select(c => c.name).OrderBy(n => n));
+        KillSpawned();
+        Play.Do("wait 1.2");
+        Assert.Equal(new[] { "EnemyCharger", "EnemySwordShielder" }, Spawned().Select(c => c.name).OrderBy(n => n));
+        Assert.Empty(Driver.Errors);
+    }
+
+    [Fact]
     public void J6_ShootersTurnAndFireBurstsThatHurtAndPush()
     {
         Start();
