@@ -23,6 +23,9 @@ namespace UnityEngine {
     public class Object {
         [NonSerialized] internal bool m_Destroyed;
         [NonSerialized] string m_Name = "";
+        /// <summary>Creation order, so that the physics step handles contacts in the same order on every run.</summary>
+        [NonSerialized] internal readonly int m_InstanceID = ++s_LastInstanceID;
+        static int s_LastInstanceID;
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's physics: not a physics engine. Rigidbodies move by their velocity
 // (no gravity); box and sphere colliders are tested for overlap each step as axis-aligned volumes;
-// OnTriggerEnter/Stay/Exit and OnCollisionEnter are sent as Unity sends them; a moving body is
-// pushed sideways out of a solid collider that has no body of its own.
+// OnTriggerEnter/Stay/Exit and OnCollisionEnter are sent as Unity sends them, contact pairs in
+// creation order; a moving body is put back out of what it runs into.
 using System;
 using System.Collections.Generic;
 
@@ -171,26 +171,25 @@ namespace UnityEngine {
                     if (ra != null && ra == rb) continue;
                     if (!Overlap(a, b)) continue;
                     if (!a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
-                    (Collider, Collider) key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
-                    now.Add(key);
+                    now.Add(a.m_InstanceID < b.m_InstanceID ? (a, b) : (b, a));
                 }
             }
 
-            foreach ((Collider a, Collider b) in now) {
+            foreach ((Collider a, Collider b) in InOrder(now)) {
                 bool trigger = a.isTrigger || b.isTrigger;
                 bool entering = !s_Touching.Contains((a, b));
                 if (trigger) {
                     string msg = entering ? "OnTriggerEnter" : "OnTriggerStay";
                     if (a.gameObject && b.gameObject) { Send(a, msg, b); Send(b, msg, a); }
                 } else {
-                    PushOut(a, b); PushOut(b, a);
+                    PushApart(a, b);
                     if (entering && a.gameObject && b.gameObject) {
                         Send(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
                         Send(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
                     }
                 }
             }
-            foreach ((Collider a, Collider b) in s_Touching) {
+            foreach ((Collider a, Collider b) in InOrder(s_Touching)) {
                 if (now.Contains((a, b)) || !a.gameObject || !b.gameObject) continue;
                 if (!a.enabled || !b.enabled || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
                 if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
@@ -198,21 +197,31 @@ namespace UnityEngine {
             s_Touching = now;
         }
 
-        /// <summary>Moves a free body sideways out of a solid collider that has no free body, along the
-        /// shallower of x and z; a contact that is shallowest in y (standing on a floor) is left alone.</summary>
-        static void PushOut(Collider mover, Collider solid) {
-            Rigidbody body = mover.attachedRigidbody, other = solid.attachedRigidbody;
-            if (body == null || body.isKinematic || (other != null && !other.isKinematic)) return;
+        static List<(Collider, Collider)> InOrder(HashSet<(Collider, Collider)> pairs) {
+            List<(Collider, Collider)> list = new List<(Collider, Collider)>(pairs);
+            list.Sort((p, q) => p.Item1.m_InstanceID != q.Item1.m_InstanceID ? p.Item1.m_InstanceID.CompareTo(q.Item1.m_InstanceID) : p.Item2.m_InstanceID.CompareTo(q.Item2.m_InstanceID));
+            return list;
+        }
+
+        /// <summary>Moves two solids apart along the axis they overlap least on: a free body out of
+        /// one with no free body, two free bodies each by the other's share of their mass, which
+        /// then move on together along that axis.</summary>
+        static void PushApart(Collider a, Collider b) {
+            Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+            bool freeA = ra != null && !ra.isKinematic, freeB = rb != null && !rb.isKinematic;
+            if (!freeA && !freeB) return;
             Vector3 amin, amax, bmin, bmax;
-            mover.Bounds(out amin, out amax); solid.Bounds(out bmin, out bmax);
-            float px = Math.Min(amax.x - bmin.x, bmax.x - amin.x), py = Math.Min(amax.y - bmin.y, bmax.y - amin.y), pz = Math.Min(amax.z - bmin.z, bmax.z - amin.z);
-            if (py <= px && py <= pz) return;
-            Vector3 move = px < pz
-                ? new Vector3(amax.x - bmin.x < bmax.x - amin.x ? -px : px, 0, 0)
-                : new Vector3(0, 0, amax.z - bmin.z < bmax.z - amin.z ? -pz : pz);
-            body.transform.position += move;
-            if (px < pz) body.velocity = new Vector3(0, body.velocity.y, body.velocity.z);
-            else body.velocity = new Vector3(body.velocity.x, body.velocity.y, 0);
+            a.Bounds(out amin, out amax); b.Bounds(out bmin, out bmax);
+            float[] lo = { amax.x - bmin.x, amax.y - bmin.y, amax.z - bmin.z }, hi = { bmax.x - amin.x, bmax.y - amin.y, bmax.z - amin.z };
+            int axis = 0;
+            for (int i = 1; i < 3; i++) if (Math.Min(lo[i], hi[i]) < Math.Min(lo[axis], hi[axis])) axis = i;
+            Vector3 n = new Vector3(axis == 0 ? 1 : 0, axis == 1 ? 1 : 0, axis == 2 ? 1 : 0) * (lo[axis] < hi[axis] ? -1 : 1);
+            float depth = Math.Min(lo[axis], hi[axis]);
+            float shareA = freeA && freeB ? rb.mass / (ra.mass + rb.mass) : freeA ? 1 : 0;
+            float va = freeA ? Vector3.Dot(ra.velocity, n) : 0, vb = freeB ? Vector3.Dot(rb.velocity, n) : 0;
+            float v = freeA && freeB ? (ra.mass * va + rb.mass * vb) / (ra.mass + rb.mass) : 0;
+            if (freeA) { ra.transform.position += n * depth * shareA; ra.velocity += n * (v - va); }
+            if (freeB) { rb.transform.position -= n * depth * (1 - shareA); rb.velocity += n * (v - vb); }
         }
     }
 }

@@ -78,8 +78,9 @@ public class EnemyTests
         Play.Do("wait 0.7");
         Assert.Empty(Spawned());
         Play.Do("wait 0.4");
-        Assert.Equal(Play.Find("MonsterRoom/SP1").transform.position, Spawned().Single(c => c.name == "EnemyTowerShooter").transform.position);
-        Assert.Equal(Play.Find("MonsterRoom/SP2").transform.position, Spawned().Single(c => c.name == "EnemySplitShooter").transform.position);
+        // Turning to the player tips a shooter, and the floor lifts it a little.
+        Assert.True((Play.Find("MonsterRoom/SP1").transform.position - Spawned().Single(c => c.name == "EnemyTowerShooter").transform.position).magnitude < 0.1f);
+        Assert.True((Play.Find("MonsterRoom/SP2").transform.position - Spawned().Single(c => c.name == "EnemySplitShooter").transform.position).magnitude < 0.1f);
         Assert.True(Play.Said("[sound] Spawn"));
         Assert.NotEmpty(Active("SpawnParticleSystem(Clone)"));
 

@@ -124,10 +124,11 @@ public class LevelFlowTests
         Assert.Equal("CheckpointRoom", Globals.CurrentRoom.transform.parent.name);
         Assert.Equal(RoomSpawnTrigger.RoomState.EXPLORED, Globals.CurrentRoom.roomState);   // doors open with its waves still on
         Assert.False(Spawner.instance.KilledAllWaves());
+        Vector3 at = PlayerPos;   // where the checkpoint room's enemies pushed it
         Play.Do("key Keypad4", "key Keypad8");
-        Assert.Equal(new Vector3(90, 1, 90), PlayerPos);
+        Assert.Equal(at + new Vector3(-90, 0, 90), PlayerPos);
         Play.Do("key Keypad2");
-        Assert.Equal(new Vector3(90, 1, 0), PlayerPos);
+        Assert.True((at + new Vector3(-90, 0, 0) - PlayerPos).magnitude < 0.01f);
 
         // F1 saves; with the cheat record on (Keypad7) the reloaded level gets it instead.
         Play.Do("key Keypad7", "key F1", "wait 0.2");
