@@ -41,6 +41,14 @@ public static class Commands
         return go;
     }
 
+    /// <summary>An object UICamera's ray can reach: active, with its collider on, in a panel that shows.</summary>
+    static GameObject Hit(string path)
+    {
+        GameObject go = Need(path);
+        if (!UICamera.CanHit(go)) throw new ArgumentException(path + " can't be hit: inactive, its collider missing or off, or its panel faded out");
+        return go;
+    }
+
     /// <summary>Runs one command line; false once the run should end.</summary>
     public static bool Run(string line)
     {
@@ -60,10 +68,10 @@ public static class Commands
                 case "hold": Driver.SetKey(Key(w[1]), true); Driver.Frame(); break;
                 case "release": Driver.SetKey(Key(w[1]), false); Driver.Frame(); break;
                 case "aim": Driver.AimAt(new Vector3(F(w[1]), 0, F(w[2]))); Driver.Frame(); break;
-                case "click": UICamera.Click(Need(w[1])); Driver.Frame(); break;
-                case "hover": UICamera.Hover(Need(w[1])); Driver.Frame(); break;
+                case "click": UICamera.Click(Hit(w[1])); Driver.Frame(); break;
+                case "hover": UICamera.Hover(Hit(w[1])); Driver.Frame(); break;
                 case "drag":
-                    GameObject from = Need(w[1]), to = Need(w[2]);
+                    GameObject from = Hit(w[1]), to = Hit(w[2]);
                     UICamera.Press(from); Driver.Frame();
                     UICamera.Hover(to); Driver.Frame();
                     UICamera.Release(); Driver.Frame();
@@ -114,7 +122,7 @@ public static class Commands
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 fields.Add(f.Name + "=" + Value(f.GetValue(c)));
             foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
-                if (p.Name == "enabled" || p.Name == "alpha" || p.Name == "isPlaying" || p.Name == "text")
+                if (p.Name == "enabled" || p.Name == "alpha" || p.Name == "fillAmount" || p.Name == "isPlaying" || p.Name == "text")
                     fields.Add(p.Name + "=" + Value(p.GetValue(c)));
             if (fields.Count > 0) s.Append(" ").Append(string.Join(", ", fields));
         }

@@ -15,6 +15,7 @@ public static partial class Levels
     public static void Install()
     {
         Driver.LevelBuilder = Build;
+        Driver.LevelNames = new[] { "StartMenu", "TutorialLevel", "Level3", "TesterWorld" };
     }
 
     public static void Build(string level)

@@ -35,7 +35,7 @@ public static partial class Levels
         Obj("BackBtn", credits).Button(Trigger.OnClick, "HideThePanel").Add<HidePanel>(h => h.PanelToHide = credits.GetComponent<UIPanel>());
         GameObject optionsBtn = Obj("OptionsBtn", menu).Box(1, 1, 1, true).With<UIButtonActivate>(a => a.target = options);
         Obj("CloseOptionsBtn", options).Box(1, 1, 1, true).With<UIButtonActivate>(a => { a.target = options; a.state = false; });
-        Obj("LanguageList", options).With<UIPopupList>().With<LanguageSelection>();
+        Obj("LanguageList", options).Box(1, 1, 1, true).With<UIPopupList>().With<LanguageSelection>();
         options.SetActive(false);
         GameObject quitBtn = Obj("QuitBtn", menu).Button(Trigger.OnClick, "BtnOnClick").With<QuitGame>();
 

@@ -1,6 +1,7 @@
 // Stand-in for NGUI 2.x's input side: UICamera delivers hover, press and click to the object the
-// driver names (there is no screen to raycast), UIButtonMessage forwards those events to a method
-// by name, UIButtonColor and UIButtonScale react to them, TweenColor fades a widget's colour.
+// driver names (there is no screen to raycast) when NGUI's ray could reach it, UIButtonMessage
+// forwards those events to a method by name, UIButtonColor and UIButtonScale react to them,
+// TweenColor fades a widget's colour.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour {
@@ -14,8 +15,17 @@ public class UICamera : MonoBehaviour {
         if (go != null) go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
     }
 
-    /// <summary>Puts the mouse over a widget (null: over nothing).</summary>
+    /// <summary>Whether NGUI's ray could hit the object: active, with a collider that is on, and not
+    /// in a panel faded out to nothing (NGUI's panel visibility check).</summary>
+    public static bool CanHit(GameObject go) {
+        Collider c = go != null ? go.GetComponent<Collider>() : null;
+        UIPanel panel = go != null ? go.GetComponentInParent<UIPanel>() : null;
+        return c != null && c.enabled && go.activeInHierarchy && (panel == null || panel.alpha >= 0.001f);
+    }
+
+    /// <summary>Puts the mouse over a widget (null, or one the ray can't hit: over nothing).</summary>
     public static void Hover(GameObject go) {
+        if (!CanHit(go)) go = null;
         lastHit = go == null ? new RaycastHit() : new RaycastHit { transform = go.transform, point = go.transform.position, collider = go.GetComponent<Collider>() };
         if (hoveredObject == go) return;
         if (hoveredObject) Send(hoveredObject, "OnHover", false);
@@ -25,8 +35,8 @@ public class UICamera : MonoBehaviour {
 
     public static void Press(GameObject go) {
         Hover(go);
-        mPressed = go;
-        Send(go, "OnPress", true);
+        mPressed = hoveredObject;
+        Send(mPressed, "OnPress", true);
     }
 
     /// <summary>Releases the press over the hovered widget; a release over the pressed one is a click.</summary>

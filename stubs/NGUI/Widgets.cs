@@ -15,7 +15,9 @@ public class UIWidget : MonoBehaviour {
 public class UISprite : UIWidget {
     public enum Type { Simple, Sliced, Tiled, Filled }
     public string spriteName = "";
-    public float fillAmount = 1f;
+    [SerializeField] float mFillAmount = 1f;
+    /// <summary>Clamped to 0..1, as NGUI's sprite does.</summary>
+    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
     public virtual Type type { get { return Type.Simple; } }
 }
 
@@ -45,12 +47,37 @@ public class UIAnchor : MonoBehaviour {
     public Vector2 relativeOffset;
 }
 
-/// <summary>Sends functionName with the chosen item to eventReceiver when the selection changes.</summary>
+/// <summary>A click shows the items, one child object named after each; a click on one selects it,
+/// and a change of selection sends functionName with the item to eventReceiver.</summary>
 public class UIPopupList : MonoBehaviour {
     public GameObject eventReceiver;
     public string functionName = "OnSelectionChange";
     public List<string> items = new List<string>();
     string mSelection;
+    List<GameObject> mShown = new List<GameObject>();
+
+    void OnClick() {
+        bool open = mShown.Count == 0;
+        Close();
+        if (!open) return;
+        foreach (string item in items) {
+            GameObject go = new GameObject(item);
+            go.transform.parent = transform;
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            go.AddComponent<Item>().list = this;
+            mShown.Add(go);
+        }
+    }
+
+    void Close() {
+        foreach (GameObject go in mShown) Destroy(go);
+        mShown.Clear();
+    }
+
+    class Item : MonoBehaviour {
+        public UIPopupList list;
+        void OnClick() { list.selection = name; list.Close(); }
+    }
 
     public string selection {
         get { return mSelection; }

@@ -94,7 +94,14 @@ namespace UnityEngine {
     public static class Application {
         public static string loadedLevelName { get; internal set; }
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-save");
-        public static void LoadLevel(string name) { Engine.s_PendingLevel = name; }
+        /// <summary>Loads a level the driver has at the end of the frame; another name is an error and the scene stays.</summary>
+        public static void LoadLevel(string name) {
+            if (Array.IndexOf(StandIn.Driver.LevelNames, name) < 0) {
+                Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+                return;
+            }
+            Engine.s_PendingLevel = name;
+        }
         public static void Quit() {
             StandIn.Driver.QuitRequested = true;
             Debug.Log("Application.Quit");
@@ -142,6 +149,8 @@ namespace UnityEngine.StandIn {
     public static class Driver {
         /// <summary>Builds the named level's objects; Application.LoadLevel calls it at the end of a frame.</summary>
         public static Action<string> LevelBuilder;
+        /// <summary>The levels LevelBuilder builds, the only ones Application.LoadLevel loads.</summary>
+        public static string[] LevelNames = new string[0];
         public static Action<string> Output = Console.WriteLine;
         public static readonly List<string> Lines = new List<string>();
         public static readonly List<string> Errors = new List<string>();

@@ -42,7 +42,8 @@ public class LevelFlowTests
         Assert.True(Play.Find("OptionsPanel").activeSelf);
         UIPopupList list = Play.Get<UIPopupList>("OptionsPanel/LanguageList");
         Assert.Equal(new[] { "English", "Japanese" }, list.items);
-        list.selection = "Japanese";
+        Play.Do("click OptionsPanel/LanguageList", "click OptionsPanel/LanguageList/Japanese", "wait 0.1");
+        Assert.Null(Play.Find("OptionsPanel/LanguageList/English"));   // the list closes
         Assert.Equal("Japanese", Localization.instance.currentLanguage);
         Play.Do("click OptionsPanel/CloseOptionsBtn");
         Assert.False(Play.Find("OptionsPanel").activeSelf);

@@ -245,10 +245,10 @@ public class RoomTests
 
         ConfirmProbe probe = new GameObject("Probe").AddComponent<ConfirmProbe>();
         ConfirmScreen.instance.RequestConfirmation(probe.gameObject, "Ping", "Sure?");
-        Play.Do("click AreYouSureQuit/NoBtn");
+        Play.Do("wait 0.5", "click AreYouSureQuit/NoBtn");
         Assert.Equal(0, probe.pings);
         ConfirmScreen.instance.RequestConfirmation(probe.gameObject, "Ping", "Sure?");
-        Play.Do("click AreYouSureQuit/YesBtn");
+        Play.Do("wait 0.5", "click AreYouSureQuit/YesBtn");
         Assert.Equal(1, probe.pings);
         Assert.Equal("Sure?", Play.Get<UILabel>("AreYouSureQuit/Message").text);
     }
