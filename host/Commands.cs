@@ -46,6 +46,7 @@ public static class Commands
     {
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
+        string rest = line.Trim().Substring(w[0].Length).Trim();   // a path may hold spaces
         try
         {
             switch (w[0].ToLowerInvariant())
@@ -60,8 +61,8 @@ public static class Commands
                 case "hold": Driver.SetKey(Key(w[1]), true); Driver.Frame(); break;
                 case "release": Driver.SetKey(Key(w[1]), false); Driver.Frame(); break;
                 case "aim": Driver.AimAt(new Vector3(F(w[1]), 0, F(w[2]))); Driver.Frame(); break;
-                case "click": UICamera.Click(Need(w[1])); Driver.Frame(); break;
-                case "hover": UICamera.Hover(Need(w[1])); Driver.Frame(); break;
+                case "click": UICamera.Click(Need(rest)); Driver.Frame(); break;
+                case "hover": UICamera.Hover(Need(rest)); Driver.Frame(); break;
                 case "drag":
                     GameObject from = Need(w[1]), to = Need(w[2]);
                     UICamera.Press(from); Driver.Frame();
@@ -70,7 +71,7 @@ public static class Commands
                     break;
                 case "wait": Driver.Run(F(w[1])); break;
                 case "status": Driver.Print(Status()); break;
-                case "show": Driver.Print(Show(Need(w[1]))); break;
+                case "show": Driver.Print(Show(Need(rest))); break;
                 case "quit": return false;
                 default: throw new ArgumentException("unknown command " + w[0]);
             }
@@ -105,7 +106,8 @@ public static class Commands
     public static string Show(GameObject go)
     {
         StringBuilder s = new StringBuilder();
-        s.AppendFormat("{0}: {1}, position {2}", go.name, go.activeInHierarchy ? "active" : "inactive", go.transform.position);
+        s.AppendFormat("{0}: {1}, position {2}, rotation {3}, scale {4}", go.name, go.activeInHierarchy ? "active" : "inactive",
+            go.transform.position, go.transform.eulerAngles, go.transform.lossyScale);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;
