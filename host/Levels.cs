@@ -70,10 +70,7 @@ public static partial class Levels
         Screens();
         Inventory();
 
-        GameObject checkpointRoom, puzzleRoom, story;
-        Rooms(nextLevel, out checkpointRoom, out puzzleRoom, out story);
-        unlocker.checkpoints = new[] { checkpointRoom, puzzleRoom };
-        unlocker.storyUnlocks = new GameObject[] { null, story };
+        Rooms(nextLevel, unlocker);
     }
 
     static void FillMaterials(object holder)

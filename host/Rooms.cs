@@ -4,16 +4,16 @@ using static Build;
 using Door = RoomLogic.DoorStatus;
 
 /// <summary>
-/// The rooms of a game level, 90 units apart along x as the keypad warp assumes, each named after
-/// its spawn data file: the start room with its hacked checkpoint, a monster room, a checkpoint room
-/// to hack with a skill-grid trigger, and a room with the traps, puzzles, crystals, zones, text
-/// triggers and the level exit.
+/// The rooms of a game level, 90 units apart along x and z as the keypad warps assume, each named
+/// after its spawn data file: the start room with its hacked checkpoint, a monster room, a checkpoint
+/// room to hack with a second one through its top door, and a room with the traps, puzzles, crystals,
+/// zones, text triggers and the level exit.
 /// </summary>
 public static partial class Levels
 {
     public const float RoomSpacing = 90, DoorDistance = 20;
 
-    static void Rooms(string nextLevel, out GameObject checkpointRoom, out GameObject puzzleRoom, out GameObject story)
+    static void Rooms(string nextLevel, CheckpointUnlocker unlocker)
     {
         Obj("HelpTextModel", null, 0, -50, 0).Mesh("HelpText");
 
@@ -22,17 +22,23 @@ public static partial class Levels
 
         Room("MonsterRoom", 1, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.CHECKPOINTROOM);
 
-        checkpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
+        GameObject checkpointRoom = Room("CheckpointRoom", 2, Door.CHECKPOINTROOM, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
         Checkpoint(checkpointRoom, 0, 10).With<CheckPointScript>();
         Obj("SkillGridTrigger", checkpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 1);
 
-        puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
-        story = PuzzleRoom(puzzleRoom, nextLevel);
+        GameObject nextCheckpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR, Door.NODOOR, 1);
+        Checkpoint(nextCheckpointRoom, 0, 10).With<CheckPointScript>();
+
+        GameObject puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
+        GameObject story = PuzzleRoom(puzzleRoom, nextLevel);
+        unlocker.checkpoints = new[] { checkpointRoom, nextCheckpointRoom, puzzleRoom };
+        unlocker.storyUnlocks = new GameObject[] { null, story, null };
     }
 
-    static GameObject Room(string name, int index, Door top, Door bottom, Door left, Door right)
+    /// <summary>A room 90 units along x per index and along z per row.</summary>
+    static GameObject Room(string name, int index, Door top, Door bottom, Door left, Door right, int row = 0)
     {
-        GameObject room = Obj(name, null, index * RoomSpacing, 0, 0);
+        GameObject room = Obj(name, null, index * RoomSpacing, 0, row * RoomSpacing);
         room.Add<RoomLogic>(r => { r.TopDoor = top; r.BottomDoor = bottom; r.LeftDoor = left; r.RightDoor = right; });
 
         GameObject trigger = Obj("RoomSpawnTrigger", room).With<RoomSpawnTrigger>();
