@@ -7,7 +7,8 @@ using Door = RoomLogic.DoorStatus;
 /// The rooms of a game level, 90 units apart along x and z as the keypad warps assume, each named
 /// after its spawn data file: the start room with its hacked checkpoint, a monster room, a checkpoint
 /// room to hack with a second one through its top door, and a room with the traps, puzzles, crystals,
-/// zones, text triggers and the level exit.
+/// zones, text triggers and the level exit; the skill-grid triggers stand in the order the player
+/// reaches them.
 /// </summary>
 public static partial class Levels
 {
@@ -28,6 +29,7 @@ public static partial class Levels
 
         GameObject nextCheckpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR, Door.NODOOR, 1);
         Checkpoint(nextCheckpointRoom, 0, 10).With<CheckPointScript>();
+        Obj("SkillGridTrigger", nextCheckpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 2);
 
         GameObject puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
         GameObject story = PuzzleRoom(puzzleRoom, nextLevel);
@@ -149,6 +151,8 @@ public static partial class Levels
         GameObject fake = Checkpoint(room, -18, 5);
         fake.name = "FakeCheckpoint";
         fake.Add<FakeCheckpointScript>();
+        Obj("SkillGridTrigger", room, -6, 1, 14).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 3);
+        Obj("SkillGridTrigger", room, 18, 1, 5).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 4);
         Obj("Exit", room, 0, 1, -5).Box(3, 4, 3, true).Add<WinScript>(w => w.LevelName = nextLevel);
         return story;
     }
