@@ -26,6 +26,7 @@ public static partial class Levels
         GameObject checkpointRoom = Room("CheckpointRoom", 2, Door.CHECKPOINTROOM, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
         Checkpoint(checkpointRoom, 0, 10).With<CheckPointScript>();
         Obj("SkillGridTrigger", checkpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 1);
+        Obj("EnemyRegenZone", checkpointRoom, -12, 1, 12).Box(4, 4, 4, true).With<AOE_Regen>(r => r.ReverseToAffectEnemy = true);   // where SP1's tower stands
 
         GameObject nextCheckpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR, Door.NODOOR, 1);
         Checkpoint(nextCheckpointRoom, 0, 10).With<CheckPointScript>();
