@@ -83,8 +83,9 @@ public static partial class Levels
         GameObject wall = Obj("Wall", Obj("NoDoor", side), dx * 4, 0, dz * 4).Mesh().With<AllFlags>(BulletStopper);
         wall.Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, false);
         Obj("NoDoorChaos", side).SetActive(false);
+        // A door model stops bullets where the wall stands, as a trigger the player passes through.
         foreach (string door in new[] { "Red_Door", "Blue_Door", "White_Door", "Door_Orange", "Door_Green", "Door_Purple" })
-            Obj(door, side).Mesh(door).With<Animator>().SetActive(false);
+            Obj(door, side, dx * 4, 0, dz * 4).Mesh(door).With<Animator>().Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, true).With<AllFlags>(BulletStopper).SetActive(false);
         Obj("StupidLight", side);
     }
 

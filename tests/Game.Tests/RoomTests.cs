@@ -114,6 +114,7 @@ public class RoomTests
         Assert.NotNull(Play.Find("ParticleSystemsHolder/DeathEffect(Clone)"));
         Assert.True(Play.Find("MicroBatteryLoot").activeSelf);
 
+        Play.Teleport(102, -12);   // below the split shooter: its shots push the player to a wall, not out through a door
         Until(() => Globals.PlayerHasDied, 120);
         Assert.Equal(1, Play.Get<UISprite>("FlashMessages/YouDied").alpha);
         Play.Do("wait 2.5");
