@@ -132,6 +132,7 @@ public static partial class Levels
         Obj("Model", platform).With<Animator>();
         Obj("SkillSpawnPoint", platform, 0, 0, 2);
         GameObject tower = Obj("PuzzleTowerShooter", room, 18, 1, 18).Mesh("PuzzleTower").Box(2, 2, 2, false).Body(true).With<CurrentState>().With<PuzzleTowerShooter>();
+        tower.transform.rotation = Quaternion.Euler(0, 180, 0);   // faces into the room, away from the top wall
         Obj("SkillSpawnPoint", tower, 0, 0, 2);
         GameObject laser = Obj("Laser", room, 15, 1, -15).Mesh("Laser").Box(1, 4, 8, false).With<BatteryControl>();
         Obj("Battery", room, 20, 1, -15).Mesh("Battery").Box(2, 2, 2, false).Add<BatteryScript>(b => b.ControlObjectName = laser);
