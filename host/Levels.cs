@@ -224,6 +224,7 @@ public static partial class Levels
         Obj("PathGrid").With<AStarWalls>().With<AStar>();
         GameObject block = Prefab(Obj("Block").Mesh("Block").Box(0.5f, 0.5f, 0.5f, true).With<DBBCheckerScript>());
         Obj("BlockCube").Add<DDBFormerScript>(d => d.Prefab = block);
-        Obj("TestUnit", null, -10, 1, -10).Add<GameUnitInformation>(u => { u.m_Health = 50; u.m_MaxHealth = 100; });
+        Obj("TestUnit", null, -10, 1, -10).Add<GameUnitInformation>(u => { u.m_Health = 150; u.m_MaxHealth = 100; });    // kept to its maximum
+        Obj("FallenUnit", null, -12, 1, -10).Add<GameUnitInformation>(u => { u.m_Health = -10; u.m_MaxHealth = 100; });  // destroyed
     }
 }
