@@ -41,6 +41,20 @@ public static class Commands
         return go;
     }
 
+    /// <summary>Every active object at the path (rooms may share a name), else the one Find gives.</summary>
+    static List<GameObject> All(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        List<GameObject> all = new List<GameObject>();
+        foreach (GameObject go in Driver.SceneObjects)
+        {
+            Transform t = go.name != parts[0] ? null : parts.Length == 1 ? go.transform : go.transform.FindChild(parts[1]);
+            if (t != null && t.gameObject.activeInHierarchy) all.Add(t.gameObject);
+        }
+        if (all.Count == 0) all.Add(Need(path));
+        return all;
+    }
+
     /// <summary>An object UICamera's ray can reach: active, with its collider on, in a panel that shows.</summary>
     static GameObject Hit(string path)
     {
@@ -54,6 +68,7 @@ public static class Commands
     {
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
+        string rest = line.Trim().Substring(w[0].Length).Trim();   // a path may hold spaces
         try
         {
             switch (w[0].ToLowerInvariant())
@@ -68,8 +83,8 @@ public static class Commands
                 case "hold": Driver.SetKey(Key(w[1]), true); Driver.Frame(); break;
                 case "release": Driver.SetKey(Key(w[1]), false); Driver.Frame(); break;
                 case "aim": Driver.AimAt(new Vector3(F(w[1]), 0, F(w[2]))); Driver.Frame(); break;
-                case "click": UICamera.Click(Hit(w[1])); Driver.Frame(); break;
-                case "hover": UICamera.Hover(Hit(w[1])); Driver.Frame(); break;
+                case "click": UICamera.Click(Hit(rest)); Driver.Frame(); break;
+                case "hover": UICamera.Hover(Hit(rest)); Driver.Frame(); break;
                 case "drag":
                     GameObject from = Hit(w[1]), to = Hit(w[2]);
                     UICamera.Press(from); Driver.Frame();
@@ -78,7 +93,7 @@ public static class Commands
                     break;
                 case "wait": Driver.Run(F(w[1])); break;
                 case "status": Driver.Print(Status()); break;
-                case "show": Driver.Print(Show(Need(w[1]))); break;
+                case "show": foreach (GameObject go in All(rest)) Driver.Print(Show(go)); break;
                 case "quit": return false;
                 default: throw new ArgumentException("unknown command " + w[0]);
             }
@@ -113,7 +128,8 @@ public static class Commands
     public static string Show(GameObject go)
     {
         StringBuilder s = new StringBuilder();
-        s.AppendFormat("{0}: {1}, position {2}", go.name, go.activeInHierarchy ? "active" : "inactive", go.transform.position);
+        s.AppendFormat("{0}: {1}, position {2}, rotation {3}, scale {4}", go.name, go.activeInHierarchy ? "active" : "inactive",
+            go.transform.position, go.transform.eulerAngles, go.transform.lossyScale);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;

@@ -4,16 +4,17 @@ using static Build;
 using Door = RoomLogic.DoorStatus;
 
 /// <summary>
-/// The rooms of a game level, 90 units apart along x as the keypad warp assumes, each named after
-/// its spawn data file: the start room with its hacked checkpoint, a monster room, a checkpoint room
-/// to hack with a skill-grid trigger, and a room with the traps, puzzles, crystals, zones, text
-/// triggers and the level exit.
+/// The rooms of a game level, 90 units apart along x and z as the keypad warps assume, each named
+/// after its spawn data file: the start room with its hacked checkpoint, a monster room, a checkpoint
+/// room to hack with a second one through its top door, and a room with the traps, puzzles, crystals,
+/// zones, text triggers and the level exit; the skill-grid triggers stand in the order the player
+/// reaches them.
 /// </summary>
 public static partial class Levels
 {
     public const float RoomSpacing = 90, DoorDistance = 20;
 
-    static void Rooms(string nextLevel, out GameObject checkpointRoom, out GameObject puzzleRoom, out GameObject story)
+    static void Rooms(string nextLevel, CheckpointUnlocker unlocker)
     {
         Obj("HelpTextModel", null, 0, -50, 0).Mesh("HelpText");
 
@@ -22,17 +23,25 @@ public static partial class Levels
 
         Room("MonsterRoom", 1, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.CHECKPOINTROOM);
 
-        checkpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
+        GameObject checkpointRoom = Room("CheckpointRoom", 2, Door.CHECKPOINTROOM, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
         Checkpoint(checkpointRoom, 0, 10).With<CheckPointScript>();
         Obj("SkillGridTrigger", checkpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 1);
+        Obj("EnemyRegenZone", checkpointRoom, -12, 1, 12).Box(4, 4, 4, true).With<AOE_Regen>(r => r.ReverseToAffectEnemy = true);   // where SP1's tower stands
 
-        puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
-        story = PuzzleRoom(puzzleRoom, nextLevel);
+        GameObject nextCheckpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR, Door.NODOOR, 1);
+        Checkpoint(nextCheckpointRoom, 0, 10).With<CheckPointScript>();
+        Obj("SkillGridTrigger", nextCheckpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 2);
+
+        GameObject puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
+        GameObject story = PuzzleRoom(puzzleRoom, nextLevel);
+        unlocker.checkpoints = new[] { checkpointRoom, nextCheckpointRoom, puzzleRoom };
+        unlocker.storyUnlocks = new GameObject[] { null, story, null };
     }
 
-    static GameObject Room(string name, int index, Door top, Door bottom, Door left, Door right)
+    /// <summary>A room 90 units along x per index and along z per row.</summary>
+    static GameObject Room(string name, int index, Door top, Door bottom, Door left, Door right, int row = 0)
     {
-        GameObject room = Obj(name, null, index * RoomSpacing, 0, 0);
+        GameObject room = Obj(name, null, index * RoomSpacing, 0, row * RoomSpacing);
         room.Add<RoomLogic>(r => { r.TopDoor = top; r.BottomDoor = bottom; r.LeftDoor = left; r.RightDoor = right; });
 
         GameObject trigger = Obj("RoomSpawnTrigger", room).With<RoomSpawnTrigger>();
@@ -74,8 +83,9 @@ public static partial class Levels
         GameObject wall = Obj("Wall", Obj("NoDoor", side), dx * 4, 0, dz * 4).Mesh().With<AllFlags>(BulletStopper);
         wall.Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, false);
         Obj("NoDoorChaos", side).SetActive(false);
+        // A door model stops bullets where the wall stands, as a trigger the player passes through.
         foreach (string door in new[] { "Red_Door", "Blue_Door", "White_Door", "Door_Orange", "Door_Green", "Door_Purple" })
-            Obj(door, side).Mesh(door).With<Animator>().SetActive(false);
+            Obj(door, side, dx * 4, 0, dz * 4).Mesh(door).With<Animator>().Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, true).With<AllFlags>(BulletStopper).SetActive(false);
         Obj("StupidLight", side);
     }
 
@@ -122,6 +132,7 @@ public static partial class Levels
         Obj("Model", platform).With<Animator>();
         Obj("SkillSpawnPoint", platform, 0, 0, 2);
         GameObject tower = Obj("PuzzleTowerShooter", room, 18, 1, 18).Mesh("PuzzleTower").Box(2, 2, 2, false).Body(true).With<CurrentState>().With<PuzzleTowerShooter>();
+        tower.transform.rotation = Quaternion.Euler(0, 180, 0);   // faces into the room, away from the top wall
         Obj("SkillSpawnPoint", tower, 0, 0, 2);
         GameObject laser = Obj("Laser", room, 15, 1, -15).Mesh("Laser").Box(1, 4, 8, false).With<BatteryControl>();
         Obj("Battery", room, 20, 1, -15).Mesh("Battery").Box(2, 2, 2, false).Add<BatteryScript>(b => b.ControlObjectName = laser);
@@ -143,6 +154,8 @@ public static partial class Levels
         GameObject fake = Checkpoint(room, -18, 5);
         fake.name = "FakeCheckpoint";
         fake.Add<FakeCheckpointScript>();
+        Obj("SkillGridTrigger", room, -6, 1, 14).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 3);
+        Obj("SkillGridTrigger", room, 18, 1, 5).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 4);
         Obj("Exit", room, 0, 1, -5).Box(3, 4, 3, true).Add<WinScript>(w => w.LevelName = nextLevel);
         return story;
     }
