@@ -126,10 +126,13 @@ public class LevelFlowTests
         Assert.Equal(RoomSpawnTrigger.RoomState.EXPLORED, Globals.CurrentRoom.roomState);   // doors open with its waves still on
         Assert.False(Spawner.instance.KilledAllWaves());
         Vector3 at = PlayerPos;   // where the checkpoint room's enemies pushed it
-        Play.Do("key Keypad4", "key Keypad8");
-        Assert.Equal(at + new Vector3(-90, 0, 90), PlayerPos);
+        Play.Do("key Keypad8");
+        Assert.Equal(at + new Vector3(0, 0, 90), PlayerPos);
+        Assert.Equal(90f, Globals.CurrentRoom.transform.parent.position.z);   // the second checkpoint room
         Play.Do("key Keypad2");
-        Assert.True((at + new Vector3(-90, 0, 0) - PlayerPos).magnitude < 0.01f);
+        Assert.True((at - PlayerPos).magnitude < 0.01f);
+        Assert.Equal(0f, Globals.CurrentRoom.transform.parent.position.z);
+        Assert.Empty(Driver.Errors);
 
         // F1 saves; with the cheat record on (Keypad7) the reloaded level gets it instead.
         Play.Do("key Keypad7", "key F1", "wait 0.2");
