@@ -21,17 +21,24 @@ public static class Commands
         return k;
     }
 
-    /// <summary>An object by name (the first active one, else any), or a path of child names below it.</summary>
-    public static GameObject Find(string path)
+    /// <summary>Each object at the path: every object of that name, or the child path below each.</summary>
+    static List<GameObject> Matches(string path)
     {
         string[] parts = path.Split(new[] { '/' }, 2);
-        GameObject root = null;
+        List<GameObject> found = new List<GameObject>();
         foreach (GameObject go in Driver.SceneObjects)
-            if (go.name == parts[0] && (root == null || (go.activeInHierarchy && !root.activeInHierarchy))) root = go;
-        if (root == null) return null;
-        if (parts.Length == 1) return root;
-        Transform t = root.transform.FindChild(parts[1]);
-        return t == null ? null : t.gameObject;
+        {
+            Transform t = go.name != parts[0] ? null : parts.Length == 1 ? go.transform : go.transform.FindChild(parts[1]);
+            if (t != null) found.Add(t.gameObject);
+        }
+        return found;
+    }
+
+    /// <summary>The object at a path of child names below a name: the first active one, else any.</summary>
+    public static GameObject Find(string path)
+    {
+        List<GameObject> found = Matches(path);
+        return found.Find(go => go.activeInHierarchy) ?? (found.Count > 0 ? found[0] : null);
     }
 
     static GameObject Need(string path)
@@ -44,15 +51,8 @@ public static class Commands
     /// <summary>Every active object at the path (rooms may share a name), else the one Find gives.</summary>
     static List<GameObject> All(string path)
     {
-        string[] parts = path.Split(new[] { '/' }, 2);
-        List<GameObject> all = new List<GameObject>();
-        foreach (GameObject go in Driver.SceneObjects)
-        {
-            Transform t = go.name != parts[0] ? null : parts.Length == 1 ? go.transform : go.transform.FindChild(parts[1]);
-            if (t != null && t.gameObject.activeInHierarchy) all.Add(t.gameObject);
-        }
-        if (all.Count == 0) all.Add(Need(path));
-        return all;
+        List<GameObject> active = Matches(path).FindAll(go => go.activeInHierarchy);
+        return active.Count > 0 ? active : new List<GameObject> { Need(path) };
     }
 
     /// <summary>An object UICamera's ray can reach: active, with its collider on, in a panel that shows.</summary>

@@ -25,12 +25,12 @@ public static partial class Levels
 
         GameObject checkpointRoom = Room("CheckpointRoom", 2, Door.CHECKPOINTROOM, Door.NODOOR, Door.MONSTERROOM, Door.TREASUREROOM);
         Checkpoint(checkpointRoom, 0, 10).With<CheckPointScript>();
-        Obj("SkillGridTrigger", checkpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 1);
+        GridTrigger(checkpointRoom, -10, -10, 1);
         Obj("EnemyRegenZone", checkpointRoom, -12, 1, 12).Box(4, 4, 4, true).With<AOE_Regen>(r => r.ReverseToAffectEnemy = true);   // where SP1's tower stands
 
         GameObject nextCheckpointRoom = Room("CheckpointRoom", 2, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR, Door.NODOOR, 1);
         Checkpoint(nextCheckpointRoom, 0, 10).With<CheckPointScript>();
-        Obj("SkillGridTrigger", nextCheckpointRoom, -10, 1, -10).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 2);
+        GridTrigger(nextCheckpointRoom, -10, -10, 2);
 
         GameObject puzzleRoom = Room("PuzzleRoom", 3, Door.NODOOR, Door.NODOOR, Door.CHECKPOINTROOM, Door.NODOOR);
         GameObject story = PuzzleRoom(puzzleRoom, nextLevel);
@@ -80,12 +80,12 @@ public static partial class Levels
         side.tag = "CameraTrigger";
         side.GetComponent<BoxCollider>().enabled = false;
         side.Add<CameraTrigger>(c => c.dir = dir);
-        GameObject wall = Obj("Wall", Obj("NoDoor", side), dx * 4, 0, dz * 4).Mesh().With<AllFlags>(BulletStopper);
-        wall.Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, false);
+        float sx = dx == 0 ? 50 : 2, sz = dx == 0 ? 2 : 50;
+        Obj("Wall", Obj("NoDoor", side), dx * 4, 0, dz * 4).Mesh().With<AllFlags>(BulletStopper).Box(sx, 4, sz, false);
         Obj("NoDoorChaos", side).SetActive(false);
         // A door model stops bullets where the wall stands, as a trigger the player passes through.
         foreach (string door in new[] { "Red_Door", "Blue_Door", "White_Door", "Door_Orange", "Door_Green", "Door_Purple" })
-            Obj(door, side, dx * 4, 0, dz * 4).Mesh(door).With<Animator>().Box(dx == 0 ? 50 : 2, 4, dx == 0 ? 2 : 50, true).With<AllFlags>(BulletStopper).SetActive(false);
+            Obj(door, side, dx * 4, 0, dz * 4).Mesh(door).With<Animator>().Box(sx, 4, sz, true).With<AllFlags>(BulletStopper).SetActive(false);
         Obj("StupidLight", side);
     }
 
@@ -100,6 +100,12 @@ public static partial class Levels
         Obj("HackingDone", cp).SetActive(false);
         cp.Add<HackingCheckpoint>(h => { h.screens = screens.ToArray(); h.offcolor = Mat("ScreenOff"); h.baseoffcolor = Mat("BaseOff"); h.LockTimer = 3; });
         return cp;
+    }
+
+    /// <summary>A skill-grid trigger that raises GridUnlock to the given level.</summary>
+    static void GridTrigger(GameObject room, float x, float z, int level)
+    {
+        Obj("SkillGridTrigger", room, x, 1, z).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = level);
     }
 
     static GameObject Crystal(string name, GameObject room, float x, float z, string colour)
@@ -154,8 +160,8 @@ public static partial class Levels
         GameObject fake = Checkpoint(room, -18, 5);
         fake.name = "FakeCheckpoint";
         fake.Add<FakeCheckpointScript>();
-        Obj("SkillGridTrigger", room, -6, 1, 14).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 3);
-        Obj("SkillGridTrigger", room, 18, 1, 5).Box(4, 4, 4, true).With<SkillGridTrigger>(s => s.LvToUpgradeTo = 4);
+        GridTrigger(room, -6, 14, 3);
+        GridTrigger(room, 18, 5, 4);
         Obj("Exit", room, 0, 1, -5).Box(3, 4, 3, true).Add<WinScript>(w => w.LevelName = nextLevel);
         return story;
     }

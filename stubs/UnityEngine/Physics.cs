@@ -199,7 +199,7 @@ namespace UnityEngine {
 
         static List<(Collider, Collider)> InOrder(HashSet<(Collider, Collider)> pairs) {
             List<(Collider, Collider)> list = new List<(Collider, Collider)>(pairs);
-            list.Sort((p, q) => p.Item1.m_InstanceID != q.Item1.m_InstanceID ? p.Item1.m_InstanceID.CompareTo(q.Item1.m_InstanceID) : p.Item2.m_InstanceID.CompareTo(q.Item2.m_InstanceID));
+            list.Sort((p, q) => (p.Item1.m_InstanceID, p.Item2.m_InstanceID).CompareTo((q.Item1.m_InstanceID, q.Item2.m_InstanceID)));
             return list;
         }
 
