@@ -147,9 +147,12 @@ public class AStar : MonoBehaviour {
 				AStarNode OpenNode = new AStarNode(-1,-1);
 				OpenNode.Copy(quickArray.Find(new AStarNode(col, row)));
 				
-				if (OpenNode.m_col != -1 && OpenNode.m_cost < ConsiderNode.m_cost)
+				// An open node reached again by a cheaper route leaves the open list, so it is pushed
+				// again below with the cheaper cost and this node as its parent.
+				if (OpenNode.m_col != -1 && costToMe < OpenNode.m_costToMe)
 				{
 					quickArray.Remove(OpenNode);
+					OpenNode.m_col = -1;
 				}
 				
 				if (OpenNode.OnClosed && OpenNode.m_cost < costToMe)
@@ -157,8 +160,8 @@ public class AStar : MonoBehaviour {
 					print("shouldn't happen");
 				}
 				
-				// A node is pushed only if it is not already in the open list and not closed, so
-				// each cell enters at most once here.
+				// A node is pushed only if it is not in the open list and not closed, so each cell
+				// is in the open list at most once.
 				if (OpenNode.m_col == -1 && !ConsiderNode.OnClosed)
 				{
 					ConsiderNode.m_costToMe = costToMe;
@@ -175,7 +178,7 @@ public class AStar : MonoBehaviour {
 			}
 			CurrentNode.Copy(quickArray.Pop());
 		}
-		int x = CurrentNode.m_col;
+		int x = CurrentNode.parentCol;
 		List<AStarNode> list = new List<AStarNode>();
 		// The start node keeps parentCol at -1, and that ends the walk.
 		while (x != -1)

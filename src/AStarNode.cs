@@ -39,8 +39,8 @@ public class AStarNode
 	}
 	
 	/// <summary>
-	/// The diagonal-distance estimate is (max-min)*sqrt2+min. For example, for dx=3 and dy=1 it
-	/// gives 2*1.41+1=3.82.
+	/// The diagonal-distance estimate is min*sqrt2+(max-min). For example, for dx=3 and dy=1 it
+	/// gives 1*1.41+2=3.41.
 	/// </summary>
 	public float h(AStarNode node)
 	{
@@ -50,7 +50,7 @@ public class AStarNode
 		if (y < 0) { y *= -1;}
 		int min = (x > y) ? y : x;
 		int max = (x < y) ? y : x;
-		return (max - min) * sqrt2 + min;
+		return min * sqrt2 + (max - min);
 	}
 	
 	public void Print()

@@ -69,12 +69,12 @@ public class QuickArray {
 		
 		for (int i = 0; i < Count; ++i)
 		{
-			if (lowest.ComparePosition(array[i]))
+			if (node.ComparePosition(array[i]))
 			{
 				lowest.Copy(array[i]);
 				tempCount = i;
-				array[tempCount].Copy(array[Count]);
 				--Count;
+				array[tempCount].Copy(array[Count]);
 			}
 		}
 	}

@@ -219,12 +219,23 @@ public class LevelFlowTests
         Assert.True(path[0].ComparePosition(astar.EndPoint));
         Assert.All(path, n => Assert.False(walls[n.m_col][n.m_row]));
         Assert.Contains(path, n => n.m_row == 14 && n.m_col != 30);
-        AStarNode last = astar.StartPoint;
-        for (int i = path.Count - 1; i >= 0; i--)
+        // Each path is a chain of neighbouring cells from the start, and the shortest one: round the
+        // pillar in 4 straight and 3 diagonal steps; round the block at columns 30-35, rows 20-25,
+        // where open cells are reached again by cheaper routes, in 13.41.
+        System.Func<List<AStarNode>, AStarNode, float> length = (steps, last) =>
         {
-            Assert.True(System.Math.Abs(path[i].m_col - last.m_col) <= 1 && System.Math.Abs(path[i].m_row - last.m_row) <= 1);
-            last = path[i];
-        }
+            float cost = 0;
+            for (int i = steps.Count - 1; i >= 0; i--)
+            {
+                Assert.True(System.Math.Abs(steps[i].m_col - last.m_col) <= 1 && System.Math.Abs(steps[i].m_row - last.m_row) <= 1);
+                cost += steps[i].m_col != last.m_col && steps[i].m_row != last.m_row ? 1.41f : 1;
+                last = steps[i];
+            }
+            return cost;
+        };
+        Assert.Equal(8.82f, length(path, astar.StartPoint), 2);
+        AStarNode from = new AStarNode(29, 18);
+        Assert.Equal(13.41f, length((List<AStarNode>)calc.Invoke(astar, new object[] { from, new AStarNode(35, 26) }), from), 2);
         Assert.Empty(Driver.Errors);
     }
 
