@@ -19,9 +19,8 @@ public class IGotMicroBattery : MonoBehaviour
 	static List<List<bool>> DropChanceList = new List<List<bool>>(); // use up all resources before regenerating
 	void Start () 
 	{
-		// Each instance adds five more lists. Lookups only use the first entries, so the extras go
-		// unused.
-		for (int i = 0; i < 5; ++i)
+		// The first instance adds a list for each of the five chance levels that draw from a bag.
+		for (int i = DropChanceList.Count; i < 5; ++i)
 		{
 			DropChanceList.Add(new List<bool>());
 		}
@@ -90,9 +89,9 @@ public class IGotMicroBattery : MonoBehaviour
 					NewDrop.transform.position = NewPosition;
 				}
 
-				// With a re-roll each item draws its own outcome; without it, one draw decides all
-				// items.
-				if (ReRollChance)
+				// With a re-roll each further item draws its own outcome; without it, one draw
+				// decides all items.
+				if (ReRollChance && i + 1 < NumberToDrop)
 				{
 					DecideToDrop = ToDropLoot();
 				}

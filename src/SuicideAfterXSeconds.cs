@@ -8,7 +8,7 @@ public class SuicideAfterXSeconds : MonoBehaviour {
 	void Start () {
         // Range becomes a random extra delay, so the object lives between SecondsBeforeDeath and
         // Range + SecondsBeforeDeath.
-        Range = Random.Range(SecondsBeforeDeath, Range + SecondsBeforeDeath);
+        Range = Random.Range(0.0f, Range);
 	}
 	
 	// Update is called once per frame

@@ -86,6 +86,7 @@ public class EnemyTests
 
         Play.Do("aim 78 12", "key Alpha1", "wait 0.4", "key Alpha1", "wait 0.4", "key Alpha1", "wait 0.4");
         Assert.Single(Spawned());
+        Assert.Empty(Active("SpawnParticleSystem(Clone)"));     // gone after its 1 s
         KillSpawned();
         Play.Do("wait 1.1");
         Assert.Equal(new[] { "EnemyCharger", "EnemySwordShielder" }, Spawned().Select(c => c.name).OrderBy(n => n));

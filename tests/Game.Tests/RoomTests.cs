@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -147,6 +149,13 @@ public class RoomTests
             Assert.Equal(full == 1 ? 25 : gems + 1, Gems());
             if (full == 1) Assert.Equal(dropped.x, gem.transform.position.x);
         }
+
+        // A one-gem drop takes one outcome from its chance level's bag: a fresh one-third bag of 9 keeps 8.
+        List<bool> bag = ((List<List<bool>>)typeof(IGotMicroBattery).GetField("DropChanceList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[(int)FixedChance.ChanceToDrop.OneThird];
+        bag.Clear();
+        Play.Find("EnemySplitShooter").GetComponent<CharacterStatus>().TakeDamage(1000);
+        Play.Do("wait 0.1");
+        Assert.Equal(8, bag.Count);
     }
 
     [Fact]
