@@ -88,7 +88,7 @@ public class DoorITweenMaster : MonoBehaviour
 			float blowTime = (SkillGridDoorCloseState-SkillGridDoorFloatState)*TimeToChangeState;
 			// The running tween of this cover is stopped first so an open tween and a close tween
 			// never fight over the same float.
-			iTween.Stop(gameObject, SkillGridDoorCodeName);
+			iTween.StopByName(gameObject, SkillGridDoorCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillGridDoorCodeName,
 				"from", SkillGridDoorFloatState,
@@ -111,7 +111,7 @@ public class DoorITweenMaster : MonoBehaviour
 			// Duration is the distance back to 0 times 0.5 s; from fully closed that is 0.5 s,
 			// from 0.4 it is 0.2 s.
 			float blowTime = (SkillGridDoorFloatState-SkillGridDoorOpenState)*TimeToChangeState;
-			iTween.Stop(gameObject, SkillGridDoorCodeName);
+			iTween.StopByName(gameObject, SkillGridDoorCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillGridDoorCodeName,
 				"from", SkillGridDoorFloatState,
@@ -130,7 +130,7 @@ public class DoorITweenMaster : MonoBehaviour
 			InventoryCoverIsClosing = true;
 			
 			float blowTime = (InventoryCoverCloseState-InventoryCoverFloatState)*TimeToChangeState;
-			iTween.Stop(gameObject, InventoryCoverCodeName);
+			iTween.StopByName(gameObject, InventoryCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", InventoryCoverCodeName,
 				"from", InventoryCoverFloatState,
@@ -149,7 +149,7 @@ public class DoorITweenMaster : MonoBehaviour
 			InventoryCoverIsClosing = false;
 			
 			float blowTime = (InventoryCoverFloatState-InventoryCoverOpenState)*TimeToChangeState;
-			iTween.Stop(gameObject, InventoryCoverCodeName);
+			iTween.StopByName(gameObject, InventoryCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", InventoryCoverCodeName,
 				"from", InventoryCoverFloatState,
@@ -168,7 +168,7 @@ public class DoorITweenMaster : MonoBehaviour
 			SkillsCoverIsClosing = true;
 			
 			float blowTime = (SkillsCoverCloseState-SkillsCoverFloatState)*TimeToChangeState;
-			iTween.Stop(gameObject, SkillsCoverCodeName);
+			iTween.StopByName(gameObject, SkillsCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillsCoverCodeName,
 				"from", SkillsCoverFloatState,
@@ -187,7 +187,7 @@ public class DoorITweenMaster : MonoBehaviour
 			SkillsCoverIsClosing = false;
 			
 			float blowTime = (SkillsCoverFloatState-SkillsCoverOpenState)*TimeToChangeState;
-			iTween.Stop(gameObject, SkillsCoverCodeName);
+			iTween.StopByName(gameObject, SkillsCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillsCoverCodeName,
 				"from", SkillsCoverFloatState,

@@ -366,6 +366,14 @@ public class GridBtn : MonoBehaviour {
 			SkillUI.instance.SelectedMB.transform.localPosition = Vector3.zero;
 			SkillUI.instance.SelectedMB.transform.localScale = new Vector3(0.9f, 0.9f, 0.0f);
 			SkillUI.instance.SelectedMB = null;
+
+			// A skill grid that the battery came from now holds it again, another battery after a
+			// swap, or nothing, so its skill and the stats are counted again.
+			if (MyGridType == GridBtnType.SkeletonGrid)
+			{
+				ParentObj.GetComponent<Skeleton>().SkeletonStateHasChanged();
+				Globals.InventorySystem.UpdateStats();
+			}
 		}
 	}
 
@@ -379,7 +387,8 @@ public class GridBtn : MonoBehaviour {
 		{
 			ChangeToSkillUI(FindMB_Sprite());
 		}
-		else if (MyGridType == GridBtnType.CombineGrid)
+		// A locked combine slot pools the battery instead of taking it back, and is left empty.
+		else if (MyGridType == GridBtnType.CombineGrid && transform.FindChild("MB_Sprite") != null)
 		{
 			ChangeToCombine(FindMB_Sprite());
 		}

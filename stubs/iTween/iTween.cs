@@ -117,9 +117,15 @@ public class iTween : MonoBehaviour {
         return current + (target - current) * Mathf.Clamp01(speed * Time.deltaTime);
     }
 
-    /// <summary>Stops the object's tweens of that name (or of that type).</summary>
-    public static void Stop(GameObject target, string name) {
+    /// <summary>Stops the object's tweens whose type and method begin with the given type, as iTween does.</summary>
+    public static void Stop(GameObject target, string type) {
         foreach (iTween t in target.GetComponents<iTween>())
-            if (t.enabled && (t.tweenName == name || t.type == name)) t.Finish(false);
+            if (t.enabled && (t.type + t.method).StartsWith(type, System.StringComparison.OrdinalIgnoreCase)) t.Finish(false);
+    }
+
+    /// <summary>Stops the object's tweens of that name.</summary>
+    public static void StopByName(GameObject target, string name) {
+        foreach (iTween t in target.GetComponents<iTween>())
+            if (t.enabled && t.tweenName == name) t.Finish(false);
     }
 }

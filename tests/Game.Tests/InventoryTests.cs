@@ -66,6 +66,13 @@ public class InventoryTests
         Assert.Equal("Red+", Play.Get<UILabel>("HoverStat/HoverColor").text);
         Assert.Contains("+ 1", Play.Get<UILabel>("HoverStat/HoverLabel").text);
 
+        // A gem from a skill grid swaps with an occupied inventory cell, and that grid counts the gem it gets.
+        Play.Do("drag " + S1 + "0 " + Inv + "8", "wait 0.1");
+        Assert.Equal(Colour.RED, Gem(S1 + "0").ColourType);
+        Assert.Equal(1, vars.ChainSawRedCube);
+        Play.Do("drag " + S1 + "0 " + Inv + "8", "wait 0.1");
+        Assert.Equal(3, vars.ChainSawBlueCube);
+
         // Sort: the old red at 8 joins the new reds, then blues, then yellows.
         Play.Do("key F4", "click SortBtn");
         Assert.Equal(Colour.RED, Gem(Inv + "3").ColourType);
@@ -73,6 +80,9 @@ public class InventoryTests
         Assert.Equal(Colour.YELLOW, Gem(Inv + "9").ColourType);
 
         // Set-skill tab: the slots take presses, and dragging one onto another swaps their skills.
+        // The set-gem tab opens the skill-grid door again while it is still closing.
+        Play.Do("click SkillModeBtn", "wait 0.1", "click GridModeBtn", "wait 0.6");
+        Assert.Equal(0f, DoorITweenMaster.instance.SkillGridDoorFloatState);
         Play.Do("click SkillModeBtn", "wait 0.6");
         Assert.True(Play.Get<BoxCollider>("SkillIconBtn_0").enabled);
         Assert.Equal(1f, DoorITweenMaster.instance.SkillGridDoorFloatState);
