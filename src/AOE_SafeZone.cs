@@ -7,8 +7,8 @@ public class AOE_SafeZone : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each frame counts down the 0.1 s window that OnTriggerStay refreshes; once it runs out the
-	/// player is no longer marked safe.
+	/// Each frame counts down the 0.1 s window that OnTriggerStay refreshes, shared by every safe
+	/// zone as the flag is; once it runs out the player is no longer marked safe.
 	/// </summary>
 	void Update () {
 		Timer -= Time.deltaTime;
@@ -18,7 +18,7 @@ public class AOE_SafeZone : MonoBehaviour {
 		}
 	}
 	
-	private float Timer = 0.0f; 			// Coundown 
+	private static float Timer = 0.0f; 			// Coundown 
 	
 	void OnTriggerStay(Collider other) {
 		if (other.gameObject.name == "Player") {

@@ -104,9 +104,9 @@ public class ChainsawScript : MonoBehaviour
 		
 		DebugUtils.Assert(changesize);
 		changesize.GetComponent<ChainsawAnimation>().offlineTiming = 0.0f;
-		// A slow saw gets a larger boost, 1.5, than one already spinning, 0.4, so the first clicks
-		// spin it up fast.
-		if (changesize.GetComponent<ChainsawAnimation>().AniSpeed <= 1.0f)
+		// A saw at its slowest gets a larger boost, 1.5, than one already spinning, 0.4, so the
+		// first clicks spin it up fast.
+		if (changesize.GetComponent<ChainsawAnimation>().AniSpeed <= changesize.GetComponent<ChainsawAnimation>().MinAnimationSpeed)
 		{
 		changesize.GetComponent<ChainsawAnimation>().AniSpeed += 1.5f; 	
 		} else {

@@ -151,8 +151,9 @@ public class CharacterStatus : MonoBehaviour
 		}
 		if (Hp > MaxHp)
 			Hp = MaxHp;
-		// Falling below y -20 kills the character on the next frame.
-		if (this.transform.position.y < -20)
+		// Falling below y -20 kills the character on the next frame; the dead player, moved out
+		// of sight below, is left at Hp 1.
+		if (this.transform.position.y < -20 && !(this.name == "Player" && Globals.PlayerHasDied))
 			Hp = 0;
 		
 		if (healthBar)

@@ -30,6 +30,12 @@ public class CheckPointScript : MonoBehaviour
 		DebugUtils.Assert(Fader != null, "FadeEffect cannot be found");
 	}
 	
+	// A level load destroys the checkpoints, so the count starts again with the next level's.
+	void OnDestroy ()
+	{
+		CPCount--;
+	}
+
 	// Update is called once per frame
 	void Update () 
 	{

@@ -27,11 +27,10 @@ public class CrazySpin : MonoBehaviour {
 		RotateVector.x += Xspd * Time.deltaTime;
 		RotateVector.y += Yspd * Time.deltaTime;
 		RotateVector.z += Zspd * Time.deltaTime;
-		// The int cast and the modulo keep each axis component under 100, and they drop the
-		// fraction every frame.
-		RotateVector.x = (int)RotateVector.x % Limit;
-		RotateVector.y = (int)RotateVector.y % Limit;
-		RotateVector.z = (int)RotateVector.z % Limit;
+		// The modulo keeps each axis component under 100.
+		RotateVector.x = RotateVector.x % Limit;
+		RotateVector.y = RotateVector.y % Limit;
+		RotateVector.z = RotateVector.z % Limit;
 		
 		transform.RotateAround(transform.position, RotateVector, RotationSpd * Time.deltaTime);
 	}

@@ -39,6 +39,11 @@ public class EnemyAttackState : MonoBehaviour
                 MyAttackState = AttackState.CoolDownDone;
             }
 	    }
+	    // Until another component sets CoolingDown, the timer holds the whole CooldownTime.
+	    else
+	    {
+	        timer = CooldownTime;
+	    }
 	}
 
     public void StartPreparing()

@@ -42,12 +42,12 @@ public class FakeCheckpointScript: MonoBehaviour
 	
 	void OnTriggerEnter(Collider c)
 	{
-		// The static flag is shared by all instances, and it is cleared on any exit.
-		fakePower = true;
+		// The static flag is shared by all instances; only the player sets and clears it.
+		if (c.name == "Player") fakePower = true;
 	}
 	
 	void OnTriggerExit(Collider c)
 	{
-		fakePower = false;
+		if (c.name == "Player") fakePower = false;
 	}
 }

@@ -16,6 +16,7 @@ public class HackingCheckpoint : MonoBehaviour {
     float lockTimer = 3;
     // Use this for initialization
     void Start () {
+        lockTimer = LockTimer;
         // The first screen's material is kept so the screens can be restored after an aborted
         // hack.
         if (screens[0])
@@ -78,8 +79,7 @@ public class HackingCheckpoint : MonoBehaviour {
                 {
                     screens[i].GetComponent<SkinnedMeshRenderer>().material = normalcolor;
                 }
-                // Lock time restarts from the public LockTimer, although the first attempt starts
-                // from 3.
+                // Lock time restarts from the public LockTimer, as the first attempt starts.
                 lockTimer = LockTimer;
             }
         }

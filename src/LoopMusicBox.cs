@@ -5,7 +5,7 @@ public class LoopMusicBox : MonoBehaviour {
 
 	public List<SoundBox> LoopList = new List<SoundBox>();
 	
-	public LoopMusicBox instance;
+	public static LoopMusicBox instance;
 	
 	void Start () {
 		instance = this;

@@ -151,8 +151,8 @@ public class MessageSystem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Replaces the narrative with msg (stored by reference, not copied); msg must be non-empty or
-    /// indexing page 0 throws.
+    /// Replaces the narrative with a copy of msg, so the caller's list is left as it is; msg must be
+    /// non-empty or indexing page 0 throws.
     /// </summary>
     public void Write(List<string> msg, bool needPrompt)
     {
@@ -167,9 +167,9 @@ public class MessageSystem : MonoBehaviour {
         PromptToContinue = needPrompt;
         ReadyForPrompt = false;
         TextDuration = needPrompt ? PromptDelayDuration : BaseTextDuration;
-        // Clears the old list object before swapping, so a list passed in earlier is emptied too.
+        // Clears the old copy before taking the new one.
         MessageFlow.Clear();
-        MessageFlow = msg;
+        MessageFlow = new List<string>(msg);
         StoryIndex = 0;
         TextContent.text = MessageFlow[StoryIndex];
         PromptMessage.gameObject.SetActive(false);

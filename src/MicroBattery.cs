@@ -162,7 +162,7 @@ public class MicroBattery : MonoBehaviour
 
     public static MicroBattery GenerateMicroBattery(MicroBatteryColour c)
     {
-        MicroBattery mb = new MicroBattery();
+        MicroBattery mb = new GameObject("MicroBattery").AddComponent<MicroBattery>();
 
         mb.InitBattery(c);
 

@@ -15,8 +15,11 @@ public class Spinning : MonoBehaviour {
 	float EndAngle;
 	float SpinTimer;
 	bool FixedSpinning;
+	// The angles last set.
+	Vector3 Angles;
 	
 	void Start () {
+		Angles = transform.eulerAngles;
 	}
 	
 	void Update () {
@@ -26,12 +29,13 @@ public class Spinning : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The angle is read back from eulerAngles every frame, so it stays in Unity's 0-360 form.
+	/// The angle is added to the angles last set, not read back from eulerAngles, which gives an x
+	/// past 90 as 180-x with y and z turned by 180.
 	/// </summary>
 	void UpdateSpin() {
-		float x = transform.eulerAngles.x;
-		float y = transform.eulerAngles.y;
-		float z = transform.eulerAngles.z;
+		float x = Angles.x;
+		float y = Angles.y;
+		float z = Angles.z;
 		
 		float spd = RotationSpd * Time.deltaTime;
 		spd = (CounterClockwise) ? spd : -spd;
@@ -46,7 +50,7 @@ public class Spinning : MonoBehaviour {
 			z += spd;
 			break;
 		}
-		transform.eulerAngles = new Vector3(x, y, z);
+		transform.eulerAngles = Angles = new Vector3(x, y, z);
 	}
 	
 	/// <summary>
@@ -56,14 +60,14 @@ public class Spinning : MonoBehaviour {
 	void CheckForSpinFromToEnd() {
 		SpinTimer -= Time.deltaTime;
 		if (FixedSpinning && SpinTimer <= 0.0f) {
-			transform.eulerAngles = GetEulerAngleVecBasedOnAxis(EndAngle);
+			transform.eulerAngles = Angles = GetEulerAngleVecBasedOnAxis(EndAngle);
 			enabled = false;				// skewdness SFX
 		}
 	}
 	
 	// skewdness SFX
 	public void SpinFromTo(float start_angle, float end_angle) {
-		transform.eulerAngles = GetEulerAngleVecBasedOnAxis(start_angle);
+		transform.eulerAngles = Angles = GetEulerAngleVecBasedOnAxis(start_angle);
 		// The time is the angle span over the speed. For example, 90 degrees at 30 per second
 		// takes 3 s. The sign of the spin still comes from CounterClockwise, not from the two
 		// angles.
@@ -74,7 +78,7 @@ public class Spinning : MonoBehaviour {
 	}
 	
 	private Vector3 GetEulerAngleVecBasedOnAxis(float angle) {
-		Vector3 vec = transform.eulerAngles;
+		Vector3 vec = Angles;
 		switch(AxisToRotate) {
 		case Axis.X:
 			vec.x = angle;
