@@ -79,7 +79,7 @@ public class HackingCheckpoint : MonoBehaviour {
                 {
                     screens[i].GetComponent<SkinnedMeshRenderer>().material = normalcolor;
                 }
-                // Lock time restarts from the public LockTimer, as the first attempt starts.
+                // Lock time restarts from the public LockTimer, as it does for the first attempt.
                 lockTimer = LockTimer;
             }
         }
