@@ -79,10 +79,11 @@ public class InventoryTests
         Assert.Equal(Colour.BLUE, Gem(Inv + "4").ColourType);
         Assert.Equal(Colour.YELLOW, Gem(Inv + "9").ColourType);
 
-        // Set-skill tab: the slots take presses, and dragging one onto another swaps their skills.
         // The set-gem tab opens the skill-grid door again while it is still closing.
         Play.Do("click SkillModeBtn", "wait 0.1", "click GridModeBtn", "wait 0.6");
         Assert.Equal(0f, DoorITweenMaster.instance.SkillGridDoorFloatState);
+
+        // Set-skill tab: the slots take presses, and dragging one onto another swaps their skills.
         Play.Do("click SkillModeBtn", "wait 0.6");
         Assert.True(Play.Get<BoxCollider>("SkillIconBtn_0").enabled);
         Assert.Equal(1f, DoorITweenMaster.instance.SkillGridDoorFloatState);
