@@ -5,7 +5,7 @@ public class AOE_DoubleDmg : MonoBehaviour
     /// <summary>
     /// Static, so every zone shares one timer and any zone keeps the boost active.
     /// </summary>
-    static float PlayerInAOE = 0;
+    static float BoostTimeLeft = 0;
     CharacterStatus PlayerCharStatus;
     public float DamageFactor = 1.5f;
     float EffectDuration = 0.1f;
@@ -22,9 +22,9 @@ public class AOE_DoubleDmg : MonoBehaviour
             DebugUtils.Assert(PlayerCharStatus != null, "Cannot Find player's CharacterStatus");
         }
 
-        if(PlayerInAOE > 0)
+        if(BoostTimeLeft > 0)
         {
-            PlayerInAOE -= Time.deltaTime;
+            BoostTimeLeft -= Time.deltaTime;
             PlayerCharStatus.AOE_DD_Modifier = DamageFactor;
         }
         else
@@ -41,7 +41,7 @@ public class AOE_DoubleDmg : MonoBehaviour
         {
             // Each frame in a zone refreshes 0.1 s of boost, so it fades about 0.1 s after
             // leaving.
-            PlayerInAOE = EffectDuration;
+            BoostTimeLeft = EffectDuration;
         }
     }
 }

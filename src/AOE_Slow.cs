@@ -7,9 +7,9 @@ public class AOE_Slow : MonoBehaviour {
 	
 	/// <summary>
 	/// Static, so it is shared by every slow zone and one zone's Update can keep the slow alive for
-	/// the rest. It holds seconds left, not a count.
+	/// the rest.
 	/// </summary>
-	private static float PlayerInAOE = 0; // Number of slow AOE that the player is in
+	private static float SlowTimeLeft = 0;
 	
 	// Use this for initialization
 	void Start () {
@@ -17,10 +17,10 @@ public class AOE_Slow : MonoBehaviour {
 	
 	void Update () {
 			// Player in AOE so set slow factor
-		if (PlayerInAOE > 0.0f) {
+		if (SlowTimeLeft > 0.0f) {
 			// Counts down from EffectDuration, so the slow ends about 0.1 s after the player
 			// leaves.
-			PlayerInAOE -= Time.deltaTime;
+			SlowTimeLeft -= Time.deltaTime;
 			WASDController.SpeedModifierForSlow = SlowFactor;
 		}
 		else {
@@ -30,7 +30,7 @@ public class AOE_Slow : MonoBehaviour {
 	
 	void OnTriggerStay(Collider other) {
 		if (other.gameObject.name == "Player") {
-			PlayerInAOE = EffectDuration;
+			SlowTimeLeft = EffectDuration;
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class AStar : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake() {
-		DoOnce();
+		FillNeighbourTables();
 	}
 	
 	void Start () {
@@ -40,7 +40,7 @@ public class AStar : MonoBehaviour {
 	/// Fills the three parallel neighbour tables once: an offset for each of the eight neighbours
 	/// and its step cost. The doOnce flag stops a second call from appending duplicates.
 	/// </summary>
-	void DoOnce()
+	void FillNeighbourTables()
 	{
 		if(!doOnce) {return;}
 		doOnce = false;
@@ -178,14 +178,14 @@ public class AStar : MonoBehaviour {
 			}
 			CurrentNode.Copy(quickArray.Pop());
 		}
-		int x = CurrentNode.parentCol;
+		int parentCol = CurrentNode.parentCol;
 		List<AStarNode> list = new List<AStarNode>();
 		// The start node keeps parentCol at -1, and that ends the walk.
-		while (x != -1)
+		while (parentCol != -1)
 		{
 			list.Add(CurrentNode);
 			CurrentNode = AStarGrid[CurrentNode.parentCol][CurrentNode.parentRow];
-			x = CurrentNode.parentCol;
+			parentCol = CurrentNode.parentCol;
 		}
 		stopwatch.Stop();
 		System.TimeSpan ts = stopwatch.Elapsed;

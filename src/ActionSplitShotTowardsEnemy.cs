@@ -17,14 +17,14 @@ public class ActionSplitShotTowardsEnemy : AIAction
         var target = Globals.PlayerObject;
         // Aims one unit below the player's position; only the direction is kept, so the distance
         // does not change the shot speed.
-        var TempVector = (target.transform.position - new Vector3(0,1,0) - m_GameObject.transform.position).normalized;
+        var AimDirection = (target.transform.position - new Vector3(0,1,0) - m_GameObject.transform.position).normalized;
         // Rotating the aim 90 degrees about the Y axis gives a horizontal sideways offset for the
         // two outer shots.
-        var PerpendicularVector = new Vector3(TempVector.z, 0, -TempVector.x);
+        var PerpendicularVector = new Vector3(AimDirection.z, 0, -AimDirection.x);
 
-        ShootBullet(TempVector, Vector3.zero);
-        ShootBullet(TempVector, PerpendicularVector);
-        ShootBullet(TempVector, -PerpendicularVector);
+        ShootBullet(AimDirection, Vector3.zero);
+        ShootBullet(AimDirection, PerpendicularVector);
+        ShootBullet(AimDirection, -PerpendicularVector);
 		m_GameObject.GetComponentInChildren<Animator>().SetBool("IsAttacking", true);
 		iTween.FadeTo(m_GameObject, iTween.Hash("onComplete", "ResetAnimation", "time", 0.2f));
     }

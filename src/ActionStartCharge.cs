@@ -14,9 +14,8 @@ public class ActionStartCharge : AIAction
 
     public override void DoThis()
     {
-        Vector3 tempPlayerPos = Globals.PlayerObject.transform.position;
         m_GameObject.GetComponent<EnemyCharger>().charging = true;
-        Vector3 dir = tempPlayerPos - m_GameObject.transform.position;
+        Vector3 dir = Globals.PlayerObject.transform.position - m_GameObject.transform.position;
         // Flattening before normalizing keeps the charge horizontal at speed 100 whatever the
         // height difference.
         dir.y = 0;

@@ -24,14 +24,14 @@ public class CameraShake : MonoBehaviour {
         {
             // Checked before RemoveAll, because removal shifts indices and CurrentShakeIndex could
             // point past the list end.
-            bool tmp = TimeOut(ShakeList[CurrentShakeIndex]);
+            bool currentTimedOut = TimeOut(ShakeList[CurrentShakeIndex]);
 
             // When other shakes expired, the current one may have moved down the list, so its
             // index is found again by its counter.
-            if (ShakeList.RemoveAll(TimeOut) != 0 && !tmp)
+            if (ShakeList.RemoveAll(TimeOut) != 0 && !currentTimedOut)
                 CurrentShakeIndex = ShakeList.FindIndex(CompareCounters);
 
-            if (tmp) FindNewShake();
+            if (currentTimedOut) FindNewShake();
         }
 	}
 

@@ -65,9 +65,9 @@ public class ChainsawAnimation : MonoBehaviour
 		// spin and wobble.
 		ActualAniSpeed = iTween.FloatUpdate(ActualAniSpeed, AniSpeed, 1.0f);
 
-		float WobbleRand = transform.eulerAngles.y - ActualAniSpeed* Time.deltaTime*250;
+		float yaw = transform.eulerAngles.y - ActualAniSpeed* Time.deltaTime*250;
 
-		transform.eulerAngles = new Vector3(Mathf.Cos(timer)*FrequencyOfWobble*ActualAniSpeed,WobbleRand, Mathf.Sin(timer)*FrequencyOfWobble*ActualAniSpeed);
+		transform.eulerAngles = new Vector3(Mathf.Cos(timer)*FrequencyOfWobble*ActualAniSpeed,yaw, Mathf.Sin(timer)*FrequencyOfWobble*ActualAniSpeed);
 		
 		
 		transform.position = Globals.PlayerObjectModel.position;

@@ -52,8 +52,8 @@ public class ChainsawScript : MonoBehaviour
 
 
 		//opsæt effekt!!
-		GameObject changesize = GameObject.Find ("ChainSaw");
-		iTween.ColorTo(changesize , iTween.Hash("a",1,"time",0.25));
+		GameObject chainsaw = GameObject.Find ("ChainSaw");
+		iTween.ColorTo(chainsaw , iTween.Hash("a",1,"time",0.25));
 		
 		/*PARTICLE HAHA! :D*/
 		float tempScale = (Globals.GameVariables.ChainSawSize + (Globals.GameVariables.ChainSawBlueCube) * Globals.GameVariables.ChainSawBlueCubeBonus) / Globals.GameVariables.ChainSawSize; 
@@ -102,15 +102,15 @@ public class ChainsawScript : MonoBehaviour
 
 		SFXLoopBox.instance.Play("ChainsawLoop");
 		
-		DebugUtils.Assert(changesize);
-		changesize.GetComponent<ChainsawAnimation>().offlineTiming = 0.0f;
+		DebugUtils.Assert(chainsaw);
+		chainsaw.GetComponent<ChainsawAnimation>().offlineTiming = 0.0f;
 		// A saw at its slowest gets a larger boost, 1.5, than one already spinning, 0.4, so the
 		// first clicks spin it up fast.
-		if (changesize.GetComponent<ChainsawAnimation>().AniSpeed <= changesize.GetComponent<ChainsawAnimation>().MinAnimationSpeed)
+		if (chainsaw.GetComponent<ChainsawAnimation>().AniSpeed <= chainsaw.GetComponent<ChainsawAnimation>().MinAnimationSpeed)
 		{
-		changesize.GetComponent<ChainsawAnimation>().AniSpeed += 1.5f; 	
+		chainsaw.GetComponent<ChainsawAnimation>().AniSpeed += 1.5f; 	
 		} else {
-		changesize.GetComponent<ChainsawAnimation>().AniSpeed += 0.4f; 	
+		chainsaw.GetComponent<ChainsawAnimation>().AniSpeed += 0.4f; 	
 		}
 
 	}

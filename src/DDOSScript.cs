@@ -44,13 +44,13 @@ public class DDOSScript : MonoBehaviour
 			
 			// Blue cubes shorten the time before the blast lands; with enough cubes this reaches
 			// zero or below.
-			float blub = 0.49f - (Globals.GameVariables.DDOSBlueCube) * Globals.GameVariables.DDOSBlueCubeBonus;
+			float blastDelay = 0.49f - (Globals.GameVariables.DDOSBlueCube) * Globals.GameVariables.DDOSBlueCubeBonus;
 			
-			iTween.FadeFrom(gameObject, iTween.Hash("r", 1, "g", 0, "b", 0, "time", blub));
+			iTween.FadeFrom(gameObject, iTween.Hash("r", 1, "g", 0, "b", 0, "time", blastDelay));
 			
 			// This MoveTo has no target and serves only as a timer that calls fadeBack when it
 			// ends.
-			iTween.MoveTo(gameObject, iTween.Hash("time", blub, "oncomplete", "fadeBack"));
+			iTween.MoveTo(gameObject, iTween.Hash("time", blastDelay, "oncomplete", "fadeBack"));
 		}
 	}
 	

@@ -85,7 +85,7 @@ public class DoorITweenMaster : MonoBehaviour
 
 			// Duration scales with the distance left, so a half-open door (state 0.5) closes in
 			// 0.25 s rather than the full 0.5 s.
-			float blowTime = (SkillGridDoorCloseState-SkillGridDoorFloatState)*TimeToChangeState;
+			float tweenTime = (SkillGridDoorCloseState-SkillGridDoorFloatState)*TimeToChangeState;
 			// The running tween of this cover is stopped first so an open tween and a close tween
 			// never fight over the same float.
 			iTween.StopByName(gameObject, SkillGridDoorCodeName);
@@ -93,7 +93,7 @@ public class DoorITweenMaster : MonoBehaviour
 				"name", SkillGridDoorCodeName,
 				"from", SkillGridDoorFloatState,
 				"to", SkillGridDoorCloseState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", SkillGridDoorStateUpdateFunctionName,
 				"easetype", SkillGridDoorEaseCurve
@@ -110,13 +110,13 @@ public class DoorITweenMaster : MonoBehaviour
 
 			// Duration is the distance back to 0 times 0.5 s; from fully closed that is 0.5 s,
 			// from 0.4 it is 0.2 s.
-			float blowTime = (SkillGridDoorFloatState-SkillGridDoorOpenState)*TimeToChangeState;
+			float tweenTime = (SkillGridDoorFloatState-SkillGridDoorOpenState)*TimeToChangeState;
 			iTween.StopByName(gameObject, SkillGridDoorCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillGridDoorCodeName,
 				"from", SkillGridDoorFloatState,
 				"to", SkillGridDoorOpenState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", SkillGridDoorStateUpdateFunctionName,
 				"easetype", SkillGridDoorEaseCurve
@@ -129,13 +129,13 @@ public class DoorITweenMaster : MonoBehaviour
 		if (!InventoryCoverIsClosing) {
 			InventoryCoverIsClosing = true;
 			
-			float blowTime = (InventoryCoverCloseState-InventoryCoverFloatState)*TimeToChangeState;
+			float tweenTime = (InventoryCoverCloseState-InventoryCoverFloatState)*TimeToChangeState;
 			iTween.StopByName(gameObject, InventoryCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", InventoryCoverCodeName,
 				"from", InventoryCoverFloatState,
 				"to", InventoryCoverCloseState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", InventoryCoverStateUpdateFunctionName,
 				"easetype", InventoryCoverEaseCurve
@@ -148,13 +148,13 @@ public class DoorITweenMaster : MonoBehaviour
 		if (InventoryCoverIsClosing) {
 			InventoryCoverIsClosing = false;
 			
-			float blowTime = (InventoryCoverFloatState-InventoryCoverOpenState)*TimeToChangeState;
+			float tweenTime = (InventoryCoverFloatState-InventoryCoverOpenState)*TimeToChangeState;
 			iTween.StopByName(gameObject, InventoryCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", InventoryCoverCodeName,
 				"from", InventoryCoverFloatState,
 				"to", InventoryCoverOpenState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", InventoryCoverStateUpdateFunctionName,
 				"easetype", InventoryCoverEaseCurve
@@ -167,13 +167,13 @@ public class DoorITweenMaster : MonoBehaviour
 		if (!SkillsCoverIsClosing) {
 			SkillsCoverIsClosing = true;
 			
-			float blowTime = (SkillsCoverCloseState-SkillsCoverFloatState)*TimeToChangeState;
+			float tweenTime = (SkillsCoverCloseState-SkillsCoverFloatState)*TimeToChangeState;
 			iTween.StopByName(gameObject, SkillsCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillsCoverCodeName,
 				"from", SkillsCoverFloatState,
 				"to", SkillsCoverCloseState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", SkillsCoverStateUpdateFunctionName,
 				"easetype", SkillsCoverEaseCurve
@@ -186,13 +186,13 @@ public class DoorITweenMaster : MonoBehaviour
 		if (SkillsCoverIsClosing) {
 			SkillsCoverIsClosing = false;
 			
-			float blowTime = (SkillsCoverFloatState-SkillsCoverOpenState)*TimeToChangeState;
+			float tweenTime = (SkillsCoverFloatState-SkillsCoverOpenState)*TimeToChangeState;
 			iTween.StopByName(gameObject, SkillsCoverCodeName);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", SkillsCoverCodeName,
 				"from", SkillsCoverFloatState,
 				"to", SkillsCoverOpenState,
-				"time", blowTime,
+				"time", tweenTime,
 				"onupdatetarget", gameObject,
 				"onupdate", SkillsCoverStateUpdateFunctionName,
 				"easetype", SkillsCoverEaseCurve
