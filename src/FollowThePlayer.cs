@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class FollowThePlayer : MonoBehaviour {
 
-    private GameObject pt;
+    private GameObject player;
     private float boarderLimitX=10;
     private float boarderLimitZ=15;
 
 	// Use this for initialization
 	void Start () {
-        pt = Globals.PlayerObject;
-        DebugUtils.Assert(pt);
+        player = Globals.PlayerObject;
+        DebugUtils.Assert(player);
 
     }
 	
@@ -25,7 +25,7 @@ public class FollowThePlayer : MonoBehaviour {
         Vector3 relativeDist = new Vector3();
         // relativeDist is used first as an offset from the spawn point and then overwritten with a
         // world position.
-        relativeDist = pt.transform.position - nearestTrigger.transform.position;
+        relativeDist = player.transform.position - nearestTrigger.transform.position;
 
         if (relativeDist.x > boarderLimitX)
         {
@@ -35,7 +35,7 @@ public class FollowThePlayer : MonoBehaviour {
         {
             relativeDist.x = nearestTrigger.transform.position.x - boarderLimitX;
         }
-        else { relativeDist.x = pt.transform.position.x;}
+        else { relativeDist.x = player.transform.position.x;}
 
         if (relativeDist.z > boarderLimitZ)
         {
@@ -45,7 +45,7 @@ public class FollowThePlayer : MonoBehaviour {
         {
             relativeDist.z = nearestTrigger.transform.position.z - boarderLimitZ;
         }
-        else { relativeDist.z = pt.transform.position.z;}
+        else { relativeDist.z = player.transform.position.z;}
 
         toDes = relativeDist - transform.position;
         toDes.y = 0;

@@ -260,12 +260,12 @@ public class Globals : MonoBehaviour {
 
                 if (dooranim) {
 
-                    float DistSqrt = (dooranim.transform.position - Globals.CurrentRoom.transform.position).sqrMagnitude;
+                    float DistSqr = (dooranim.transform.position - Globals.CurrentRoom.transform.position).sqrMagnitude;
                     // Only doors within the current room's squared size open, so doors of other
                     // rooms stay shut.
-                    bool IsFacingCorrectDirection = DistSqrt <= Globals.CurrentRoom.RoomSizeSquared;
+                    bool IsInCurrentRoom = DistSqr <= Globals.CurrentRoom.RoomSizeSquared;
 
-                    if (IsFacingCorrectDirection)
+                    if (IsInCurrentRoom)
                         dooranim.GetComponent<Animator>().SetBool("DoorOpen", true);
                 }
             }

@@ -327,10 +327,10 @@ public class GridBtn : MonoBehaviour {
 			}
 			else if (parent.MyGridType == GridBtnType.CombineGrid)
 			{
-				SkillGridCover skele = parent.ParentObj.transform.GetComponent<SkillGridCover>();
-				DebugUtils.Assert(skele != null, "Cant find SkillGridCover");
+				SkillGridCover cover = parent.ParentObj.transform.GetComponent<SkillGridCover>();
+				DebugUtils.Assert(cover != null, "Cant find SkillGridCover");
 				
-				if (skele.GetSocketState(parent.MyGridID) == SocketState.OCCUPIED)
+				if (cover.GetSocketState(parent.MyGridID) == SocketState.OCCUPIED)
 				{
 					//FYI: SkillGridCover panel
 					PutBackToSelf();
@@ -338,11 +338,11 @@ public class GridBtn : MonoBehaviour {
 					parent.UpdateParentPanel();
 					UpdateParentPanel();
 				}
-				else if (skele.GetSocketState(parent.MyGridID) == SocketState.EMPTY)
+				else if (cover.GetSocketState(parent.MyGridID) == SocketState.EMPTY)
 				{
-					//FYI: transfered to skele
+					//FYI: transfered to cover
 					//assign new board
-					skele.SetSocketState(parent.MyGridID, SocketState.OCCUPIED);
+					cover.SetSocketState(parent.MyGridID, SocketState.OCCUPIED);
 					
 					//assign parent-child relationship
 					SkillUI.instance.SelectedMB.transform.parent = parent.transform;
@@ -350,7 +350,7 @@ public class GridBtn : MonoBehaviour {
 					//update panel (UI)
 					parent.UpdateParentPanel();
 				}
-				else if (skele.GetSocketState(parent.MyGridID) == SocketState.INVALID)
+				else if (cover.GetSocketState(parent.MyGridID) == SocketState.INVALID)
 				{
 					//FYI: ignored (Invalid)
 					PutBackToSelf();
@@ -443,12 +443,12 @@ public class GridBtn : MonoBehaviour {
 		} else if (MyGridType == GridBtnType.CombineGrid) {
 			// A combine slot that has become locked cannot take the battery back, so it is
 			// returned to the object pool instead.
-			SkillGridCover skele = this.ParentObj.GetComponent<SkillGridCover>();
-			if (skele.GetSocketState(MyGridID) == SocketState.INVALID) {
+			SkillGridCover cover = this.ParentObj.GetComponent<SkillGridCover>();
+			if (cover.GetSocketState(MyGridID) == SocketState.INVALID) {
 				ObjectPool.instance.PoolObject(SkillUI.instance.SelectedMB);
 				return;
 			}
-			skele.SetSocketState(MyGridID, SocketState.OCCUPIED);
+			cover.SetSocketState(MyGridID, SocketState.OCCUPIED);
 		}
 		SkillUI.instance.SelectedMB.transform.parent = this.transform;
 	}

@@ -47,11 +47,11 @@ public class HackingCheckpoint : MonoBehaviour {
                 lockTimer-=Time.deltaTime;
                 // With LockTimer 3 and 1.5 left, ratio 0.5 of 4 screens leaves 2 locked, so
                 // screens 0 and 1 switch off.
-                float distance = lockTimer / LockTimer;
-                int screensToUnlock = (int)(screens.Length * distance);
+                float remainingFraction = lockTimer / LockTimer;
+                int screensStillLocked = (int)(screens.Length * remainingFraction);
                 // Screens switch off from index 0 upward as the countdown falls.
-                int raduisToUnlock = (screens.Length - screensToUnlock);
-                for (int i = 0; i < raduisToUnlock; i++)
+                int screensToSwitchOff = (screens.Length - screensStillLocked);
+                for (int i = 0; i < screensToSwitchOff; i++)
                 {
                     screens[i].GetComponent<SkinnedMeshRenderer>().material = offcolor;
                 }

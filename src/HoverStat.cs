@@ -153,7 +153,7 @@ public class HoverStat : MonoBehaviour
 		HoverText += "  "; // required for spacing
 		HoverText += "\n";
 
-		string Plus = "     ";
+		string Indent = "     ";
 
 		if (Hp > 0)
 		{
@@ -161,7 +161,7 @@ public class HoverStat : MonoBehaviour
 			if (HoverText != string.Empty)
 				HoverText += "\n";
 
-			HoverText += Plus + "+ " + Hp;
+			HoverText += Indent + "+ " + Hp;
 			LineCount++;
 		}
 		
@@ -170,7 +170,7 @@ public class HoverStat : MonoBehaviour
 			if (HoverText != string.Empty)
 				HoverText += "\n";
 			
-			HoverText += Plus + "+ " + Def;
+			HoverText += Indent + "+ " + Def;
 			LineCount++;
 		}
 
@@ -179,7 +179,7 @@ public class HoverStat : MonoBehaviour
 			if (HoverText != string.Empty)
 				HoverText += "\n";
 
-			HoverText += Plus + "+ " + Move;
+			HoverText += Indent + "+ " + Move;
 			LineCount++;
 		}
 
