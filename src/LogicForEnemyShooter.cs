@@ -6,21 +6,21 @@ public class LogicForEnemyShooter : AILogic
 	float m_Time = 0;
 	float TimeBeforeTrue;
     int counter = 0;
-	List<float> al = new List<float>(7);
+	List<float> Delays = new List<float>(7);
 	public LogicForEnemyShooter()
 	{
         m_name = "Logic For Enemy Shooter";
 		m_Time = Time.timeSinceLevelLoad;
 
 		// Index 0 is the 2 second pause; the 0.3 entries space the steps of a burst.
-		al.Add(2);
-		al.Add(0.3f);
-		al.Add(0.3f);
-		al.Add(0.3f);
-		al.Add(0.3f);
-		al.Add(0.3f);
-		al.Add(0.3f);
-		TimeBeforeTrue = al[0];
+		Delays.Add(2);
+		Delays.Add(0.3f);
+		Delays.Add(0.3f);
+		Delays.Add(0.3f);
+		Delays.Add(0.3f);
+		Delays.Add(0.3f);
+		Delays.Add(0.3f);
+		TimeBeforeTrue = Delays[0];
 	}
 
 	public override AILogic CloneSelf()
@@ -33,7 +33,7 @@ public class LogicForEnemyShooter : AILogic
 		if (Time.timeSinceLevelLoad - m_Time > TimeBeforeTrue) 
 		{
 			m_Time = Time.timeSinceLevelLoad;
-            TimeBeforeTrue = al[counter += 1];
+            TimeBeforeTrue = Delays[counter += 1];
 			// The first step only starts the animation; counter skips to 3, so true comes at 3, 4,
 			// 5.
 			if (counter == 1)
@@ -46,7 +46,7 @@ public class LogicForEnemyShooter : AILogic
 			if (counter == 6) 
             {
                 counter = 0;
-				TimeBeforeTrue = al[counter];
+				TimeBeforeTrue = Delays[counter];
 				return false;
 			}
 			return true; 

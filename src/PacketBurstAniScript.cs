@@ -4,7 +4,7 @@ public class PacketBurstAniScript : MonoBehaviour
 {
 	Transform InnerPiece;
 	Transform InnerPiece2;
-	GameObject pbg;
+	GameObject packetBuster;
 	float OfflineTiming;
 
 	public static PacketBurstAniScript instance;
@@ -15,8 +15,7 @@ public class PacketBurstAniScript : MonoBehaviour
 		
 		InnerPiece = transform.FindChild("GameObject");
 		InnerPiece2 = transform.FindChild("Packet Buster");
-		//getr var
-		pbg = transform.FindChild("Packet Buster").gameObject;
+		packetBuster = transform.FindChild("Packet Buster").gameObject;
 		// Starts fully faded out so the effect shows only after ActivateInner.
 		iTween.FadeTo(gameObject, 0.0f, 0.001f);
 
@@ -24,7 +23,7 @@ public class PacketBurstAniScript : MonoBehaviour
 
 	public void pulsate()
 	{
-		pbg.GetComponent<PacketburstRotation>().pulsate();
+		packetBuster.GetComponent<PacketburstRotation>().pulsate();
 	}
 	void Update()
 	{

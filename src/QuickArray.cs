@@ -30,21 +30,21 @@ public class QuickArray {
 	{
 		AStarNode lowest = new AStarNode(-1, -1);
 		lowest.m_cost = 99999;
-		int tempCount = Count;
+		int lowestIndex = Count;
 		
 		for (int i = 0; i < Count; ++i)
 		{
 			if (lowest.m_cost > array[i].m_cost)
 			{
 				lowest.Copy(array[i]);
-				tempCount = i;
+				lowestIndex = i;
 			}
 		}
 		
 		--Count;
-		// If nothing is lower, tempCount stays at the old Count and this copies the last slot onto
+		// If nothing is lower, lowestIndex stays at the old Count and this copies the last slot onto
 		// itself.
-		array[tempCount].Copy(array[Count]);
+		array[lowestIndex].Copy(array[Count]);
 		
 		return lowest;
 	}
@@ -63,18 +63,12 @@ public class QuickArray {
 	
 	public void Remove(AStarNode node)
 	{
-		AStarNode lowest = new AStarNode(-1, -1);
-		lowest.m_cost = 99999;
-		int tempCount = Count;
-		
 		for (int i = 0; i < Count; ++i)
 		{
 			if (node.ComparePosition(array[i]))
 			{
-				lowest.Copy(array[i]);
-				tempCount = i;
 				--Count;
-				array[tempCount].Copy(array[Count]);
+				array[i].Copy(array[Count]);
 			}
 		}
 	}

@@ -36,14 +36,10 @@ public class RoomLogic : MonoBehaviour {
 	private static string CameraTriggerRight = "CameraTriggerRight";
 	private static string CameraTriggerBottom = "CameraTriggerBottom";
 	private static string NoDoor = "NoDoor";
-	/// <summary>
-	/// The colour words in the field names and in the object names disagree. The object name string
-	/// is what gets looked up.
-	/// </summary>
 	private static string WhiteDoor = "White_Door";
-	private static string RedDoor = "Door_Orange";
-	private static string BlueDoor = "Door_Green";
-	private static string BlackDoor = "Door_Purple";
+	private static string OrangeDoor = "Door_Orange";
+	private static string GreenDoor = "Door_Green";
+	private static string PurpleDoor = "Door_Purple";
 
 	/// <summary>
 	/// Restyles every direct child of a wall group to the room type's mesh and material. Each child
@@ -178,27 +174,27 @@ public class RoomLogic : MonoBehaviour {
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("CheckpointRoom2");
                     break;
                 case DoorStatus.MONSTERROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("MonsterRoom4");
                     break;
                 case DoorStatus.MONSTERROOM_2:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("MonsterRoom3");
                     break;
                 case DoorStatus.MONSTERROOM_3:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("MonsterRoom2");
                     break;
                 case DoorStatus.MONSTERROOM_4:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("MonsterRoom1");
                     break;
                 case DoorStatus.TREASUREROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(BlueDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(GreenDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("PuzzleRoom1");
                     break;
                 case DoorStatus.CHAOSROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(BlackDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).FindChild(PurpleDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerTop).GetComponent<CameraTrigger>().SetSongName("ChaosRoom");
                     break;
             }
@@ -214,27 +210,27 @@ public class RoomLogic : MonoBehaviour {
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("CheckpointRoom2");
                     break;
                 case DoorStatus.MONSTERROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("MonsterRoom4");
                     break;
                 case DoorStatus.MONSTERROOM_2:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("MonsterRoom3");
                     break;
                 case DoorStatus.MONSTERROOM_3:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("MonsterRoom2");
                     break;
                 case DoorStatus.MONSTERROOM_4:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("MonsterRoom1");
                     break;
                 case DoorStatus.TREASUREROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(BlueDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(GreenDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("PuzzleRoom1");
                     break;
                 case DoorStatus.CHAOSROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(BlackDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).FindChild(PurpleDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerBottom).GetComponent<CameraTrigger>().SetSongName("ChaosRoom");
                     break;
             }
@@ -251,27 +247,27 @@ public class RoomLogic : MonoBehaviour {
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("CheckpointRoom2");
                     break;
                 case DoorStatus.MONSTERROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("MonsterRoom4");
                     break;
                 case DoorStatus.MONSTERROOM_2:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("MonsterRoom3");
                     break;
                 case DoorStatus.MONSTERROOM_3:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("MonsterRoom2");
                     break;
                 case DoorStatus.MONSTERROOM_4:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("MonsterRoom1");
                     break;
                 case DoorStatus.TREASUREROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(BlueDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(GreenDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("PuzzleRoom1");
                     break;
                 case DoorStatus.CHAOSROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(BlackDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).FindChild(PurpleDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerLeft).GetComponent<CameraTrigger>().SetSongName("ChaosRoom");
                     break;
             }
@@ -288,27 +284,27 @@ public class RoomLogic : MonoBehaviour {
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("CheckpointRoom2");
                     break;
                 case DoorStatus.MONSTERROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("MonsterRoom4");
                     break;
                 case DoorStatus.MONSTERROOM_2:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("MonsterRoom3");
                     break;
                 case DoorStatus.MONSTERROOM_3:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("MonsterRoom2");
                     break;
                 case DoorStatus.MONSTERROOM_4:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(RedDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(OrangeDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("MonsterRoom1");
                     break;
                 case DoorStatus.TREASUREROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(BlueDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(GreenDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("PuzzleRoom1");
                     break;
                 case DoorStatus.CHAOSROOM:
-					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(BlackDoor).gameObject.SetActive(true);
+					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).FindChild(PurpleDoor).gameObject.SetActive(true);
 					transform.FindChild(CameraTriggers).FindChild(CameraTriggerRight).GetComponent<CameraTrigger>().SetSongName("ChaosRoom");
                     break;
             }

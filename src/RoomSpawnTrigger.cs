@@ -108,9 +108,9 @@ public class RoomSpawnTrigger : MonoBehaviour {
 
 	        	// Enemies from the previous room are cleared before the new room's spawner data
 	        	// loads, and that data is keyed by the parent object's name.
-	        	string Level = GameobjList[i].transform.parent.name;
+	        	string roomName = GameobjList[i].transform.parent.name;
 	        	Globals.KillAllEnemies();
-	        	Spawner.instance.LoadSpawnerData(Level);
+	        	Spawner.instance.LoadSpawnerData(roomName);
 	        	Globals.CurrentRoom = target;
     			return;
             }
