@@ -486,9 +486,9 @@ public class InventorySystem : MonoBehaviour
 				{
 					// Occupied slots are expected to hold an MB_Sprite child; FindMB_Sprite's
 					// result is used without a check.
-					MicroBattery test = ChildGridBtns[r][c].FindMB_Sprite().GetComponent<MicroBattery>();
-					SorterList.Add(new MBSortData(test));
-					ObjectPool.instance.PoolObject(test.gameObject);
+					MicroBattery battery = ChildGridBtns[r][c].FindMB_Sprite().GetComponent<MicroBattery>();
+					SorterList.Add(new MBSortData(battery));
+					ObjectPool.instance.PoolObject(battery.gameObject);
 					SetSocketState(r,c, GridBtn.SocketState.EMPTY);
 				}
 			}
@@ -499,7 +499,8 @@ public class InventorySystem : MonoBehaviour
 
 		foreach (MBSortData data in SorterList)
 		{
-			AddToInventory(data.MB_Color,data.MB_Stats[0],data.MB_Stats[1],data.MB_Stats[2]);
+			AddToInventory(data.MB_Color,data.MB_Stats[(int)MicroBattery.MicroBatteryStatsType.HP],
+				data.MB_Stats[(int)MicroBattery.MicroBatteryStatsType.DEF],data.MB_Stats[(int)MicroBattery.MicroBatteryStatsType.MOVE_SPD]);
 		}
 	}
 }

@@ -17,7 +17,6 @@ public class LogicAlternateTrueFalse : AILogic
     {
         count += 1;
         // Starting from 1, calls return true, false, true, and so on.
-        bool answer = count % 2 == 0;
-        return answer ;
+        return count % 2 == 0;
     }
 }

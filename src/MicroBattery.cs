@@ -68,8 +68,7 @@ public class MicroBattery : MonoBehaviour
         // exist.
         for (int i = 0; i < (int)MicroBatteryStatsType.NUM_OF_STAT; ++i)
             Stats.Add(0);
-        int tmp = Stats[(int)stat];
-        Stats[(int)stat] = tmp + 1;
+        Stats[(int)stat] += 1;
         
 
         my_sprite.spriteName = GetMBSpriteName();
@@ -89,10 +88,9 @@ public class MicroBattery : MonoBehaviour
         for (int i = 0; i < (int)MicroBatteryStatsType.NUM_OF_STAT; ++i)
             Stats.Add(0);
 
-        // Indices 0, 1, 2 follow the HP, DEF, MOVE_SPD order of the stats enum.
-        Stats[0] = hp;
-        Stats[1] = def;
-        Stats[2] = move;
+        Stats[(int)MicroBatteryStatsType.HP] = hp;
+        Stats[(int)MicroBatteryStatsType.DEF] = def;
+        Stats[(int)MicroBatteryStatsType.MOVE_SPD] = move;
 
         mySprite.spriteName = GetMBSpriteName();
     }
@@ -138,8 +136,7 @@ public class MicroBattery : MonoBehaviour
 
     public static string MBColorToColorCube(MicroBatteryColour color)
     {
-        string ret = ColorFromMBColor(color) + "Cube";
-        return ret;
+        return ColorFromMBColor(color) + "Cube";
     }
 
     /// <summary>
@@ -171,8 +168,7 @@ public class MicroBattery : MonoBehaviour
 
     public static MicroBattery GenerateMicroBattery()
     {
-        MicroBatteryColour c = MicroBatteryColour.RED;
-        return GenerateMicroBattery(c);
+        return GenerateMicroBattery(MicroBatteryColour.RED);
     }
 
     public MicroBatteryColour GetColor()
