@@ -30,7 +30,7 @@ public class VolumeControl
 
 
 
-  //マスタEventTriggerVolume変更
+  //マスタVolume変更
 		public void SetMasterVolume(float vol){
 				MasterVolume = TrimVolume(vol);
 		}
@@ -46,7 +46,7 @@ public class VolumeControl
 		  }
 
 
-		//EventTriggerVolume値制御
+		//Volume値制御
 			private float TrimVolume(float vol) {
 			    // Keeps values between 0 and 1; NaN fails both tests and is returned unchanged.
 			    if (vol > 1f) {
@@ -68,7 +68,7 @@ public class VolumeControl
   	}
 
 
-  	//各EventTriggerVolumeの返却用メソッド
+  	//各Volumeの返却用メソッド
   		public float GetMasterVolume()
   			{
   				return MasterVolume;
