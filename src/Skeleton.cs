@@ -92,22 +92,22 @@ public class Skeleton : MonoBehaviour
         }
 
 		// Hard coded grid positions
-		float x = 70;
+		float spacing = 70;
 		// Slots are spaced 70 units apart, centred on the middle slot: top left at (-70, 70),
 		// bottom right at (70, -70).
-		float y = x;
+		float y = spacing;
 
 
 		for (int i = 0; i < RowColSz; ++i) 
 		{
 			
-			float _x = -x;
+			float x = -spacing;
 			for (int j = 0; j < RowColSz; ++j) 
 			{
-				ChildGridBtns [i] [j].transform.localPosition = new Vector3 (_x, y, 0);
-				_x += x;
+				ChildGridBtns [i] [j].transform.localPosition = new Vector3 (x, y, 0);
+				x += spacing;
 			}
-			y -= x;
+			y -= spacing;
 
 		}
     }
@@ -151,9 +151,8 @@ public class Skeleton : MonoBehaviour
 
 		for (int i = 0; i < RowColSz; ++i)
         {
-            // Despite its name, true means the row is broken by an empty, locked or differently
-            // coloured slot.
-            bool is_same = false;
+            // True when the row is broken by an empty, locked or differently coloured slot.
+            bool isBroken = false;
             if (SocketsStates[i][0] == GridBtn.SocketState.OCCUPIED)
             {
                 for (int j = 1; j < RowColSz; ++j)
@@ -161,11 +160,11 @@ public class Skeleton : MonoBehaviour
                     if (SocketsStates[i][j] != GridBtn.SocketState.OCCUPIED
                     || GetSocketColor(i, j) != GetSocketColor(i, 0) )
                     {
-                        is_same = true;
+                        isBroken = true;
                         break;
                     }
                 }
-                if (!is_same)
+                if (!isBroken)
                 {
                     for (int j = 0; j < RowColSz; ++j)
                     {
@@ -197,7 +196,7 @@ public class Skeleton : MonoBehaviour
 		// all of one colour scores 9 + 3 + 3 = 15.
 		for (int i = 0; i < RowColSz; ++i)
         {
-            bool is_same = false;
+            bool isBroken = false;
             if (SocketsStates[0][i] == GridBtn.SocketState.OCCUPIED)
             {
                 for (int j = 1; j < RowColSz; ++j)
@@ -205,11 +204,11 @@ public class Skeleton : MonoBehaviour
                     if (SocketsStates[j][i] != GridBtn.SocketState.OCCUPIED
                     || GetSocketColor(j, i) != GetSocketColor(0, i))
                     {
-                        is_same = true;
+                        isBroken = true;
                         break;
                     }
                 }
-                if (!is_same)
+                if (!isBroken)
                 {
                     for (int j = 0; j < RowColSz; ++j)
                     {

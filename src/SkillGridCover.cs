@@ -57,11 +57,11 @@ public class SkillGridCover : MonoBehaviour {
 		Result = DebugUtils.FindChild (this.transform, "ResultMB").GetComponent<ResultMB> ();
 		DebugUtils.Assert (Result != null, "Cannot find Result MB component");
 
-		Transform RestBG = DebugUtils.FindChild (this.transform, "ResultBG");
-		BeforeSprites.Add(DebugUtils.FindChild(RestBG, "ResultBefore").GetComponent<UISprite>());
+		Transform ResultBG = DebugUtils.FindChild (this.transform, "ResultBG");
+		BeforeSprites.Add(DebugUtils.FindChild(ResultBG, "ResultBefore").GetComponent<UISprite>());
 		DebugUtils.Assert(BeforeSprites[BeforeSprites.Count - 1] != null, "Cannot Find UISprite");
 		
-		AfterSprites.Add(DebugUtils.FindChild(RestBG, "ResultAfter").GetComponent<UISprite>());
+		AfterSprites.Add(DebugUtils.FindChild(ResultBG, "ResultAfter").GetComponent<UISprite>());
 		DebugUtils.Assert(AfterSprites[AfterSprites.Count - 1] != null, "Cannot Find UISprite");
 
 		Transform CreateBtn = DebugUtils.FindChild (this.transform, "CreateBtn");
@@ -91,11 +91,11 @@ public class SkillGridCover : MonoBehaviour {
 	void Update () {
 		UpdateSprite ();
 		UpdateRecipe ();
-		float t_float = (float)DoorITweenMaster.instance.GetSkillsCoverFillValue();
+		float coverFill = DoorITweenMaster.instance.GetSkillsCoverFillValue();
 		
 		// Linear blend from the open to the closed offset; with open -1, close 0 and fill 0.5, the
 		// cover sits at -0.5.
-		float Currentx = GridCoverOpenX + ((GridCoverCloseX - GridCoverOpenX)*t_float);
+		float Currentx = GridCoverOpenX + ((GridCoverCloseX - GridCoverOpenX)*coverFill);
 		
 		Anchor.relativeOffset = new Vector2 (Currentx, Anchor.relativeOffset.y);
 		

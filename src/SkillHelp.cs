@@ -29,8 +29,7 @@ public class SkillHelp : MonoBehaviour {
     public List<Spinning> SelectedCircleSpinAnimation = new List<Spinning>();
     
     /// <summary>
-    /// Fixed at four; GetStatsValue, the name lookups in Start and the i &lt; 4 check in
-    /// ShowHelpFor all assume this count.
+    /// Fixed at four; GetStatsValue and the name lookups in Start assume this count.
     /// </summary>
     private int Num_Skill = 4;
 
@@ -303,7 +302,7 @@ public class SkillHelp : MonoBehaviour {
         for (int i = 0; i < Num_Skill + 1; i++)
         {
             HelpTexts[i].gameObject.SetActive((Active_Skill == i));
-            if (i < 4)
+            if (i < Num_Skill)
             {
                 // The current skill's ring control is disabled so clicking it again does nothing.
                 SelectedCirclesControls[i].SetEnableForAll(Active_Skill != i);

@@ -47,9 +47,8 @@ public class SkillIcon : MonoBehaviour {
 	
 	// Update is called once per frame
 	private void Update () {
-	    UISprite helper = LeftDoor;
         // Both doors share one fill value so they open symmetrically.
-        RightDoor.fillAmount = helper.fillAmount = DoorITweenMaster.instance.GetSkillGridDoorFillValue();
+        RightDoor.fillAmount = LeftDoor.fillAmount = DoorITweenMaster.instance.GetSkillGridDoorFillValue();
         Icon.fillAmount =  DoorITweenMaster.instance.GetIconFillValue();
 
         // Compares against the help panel's active skill each frame, so the highlight follows

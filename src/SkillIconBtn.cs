@@ -70,25 +70,25 @@ public class SkillIconBtn : MonoBehaviour
 	
 	public void SwapChild( SkillIconBtn rhs )
 	{
-		Skeleton lmbSkeleton = ChildSkeleton;
-		Skeleton rmbSkeleton = rhs.ChildSkeleton;
+		Skeleton ownSkeleton = ChildSkeleton;
+		Skeleton rhsSkeleton = rhs.ChildSkeleton;
 	
-		lmbSkeleton.transform.parent = rhs.transform;
-		rmbSkeleton.transform.parent = transform;
+		ownSkeleton.transform.parent = rhs.transform;
+		rhsSkeleton.transform.parent = transform;
 		
 		// Both buttons' ChildSkeleton and each skeleton's IconBtn are updated so the two-way links
 		// stay matched after the swap.
-		rmbSkeleton.IconBtn = lmbSkeleton.IconBtn;
+		rhsSkeleton.IconBtn = ownSkeleton.IconBtn;
 		
-		lmbSkeleton.IconBtn = rhs;
+		ownSkeleton.IconBtn = rhs;
 		
-		lmbSkeleton.IconBtn.ChildSkeleton = lmbSkeleton;
-		rmbSkeleton.IconBtn.ChildSkeleton = rmbSkeleton;
+		ownSkeleton.IconBtn.ChildSkeleton = ownSkeleton;
+		rhsSkeleton.IconBtn.ChildSkeleton = rhsSkeleton;
 	
-		lmbSkeleton.transform.localPosition = new Vector3( 0, 0, 0);
-		lmbSkeleton.transform.localScale = new Vector3( 1, 1, 0);
+		ownSkeleton.transform.localPosition = new Vector3( 0, 0, 0);
+		ownSkeleton.transform.localScale = new Vector3( 1, 1, 0);
 		
-		rmbSkeleton.transform.localPosition = new Vector3( 0, 0, 0);
-		rmbSkeleton.transform.localScale = new Vector3( 1, 1, 0);
+		rhsSkeleton.transform.localPosition = new Vector3( 0, 0, 0);
+		rhsSkeleton.transform.localScale = new Vector3( 1, 1, 0);
 	}
 }

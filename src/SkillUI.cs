@@ -262,9 +262,9 @@ public class SkillUI: MonoBehaviour
 		// Assumes 4 skeletons, each with a 3x3 socket grid.
 		for(int sklt = 0; sklt < skl_size; sklt++)
 		{
-			for(int r = 0; r < 3; r++)
+			for(int r = 0; r < Skeleton.GetRowColSz(); r++)
 			{
-				for(int c = 0; c < 3; c++)
+				for(int c = 0; c < Skeleton.GetRowColSz(); c++)
 				{
 					InventorySystem.instance.AllSkeletons[sklt].ChildGridBtns[r][c].HighlightGrid( false );
 					

@@ -214,18 +214,18 @@ public class StatusBar : MonoBehaviour
 	public int FindLevel(int stat)
 	{
 		int total = StatsTable.Length;
-		int CList = 0;
+		int level = 0;
 		
 		//What level player is on right now
-		for( ; CList < total; CList++)
+		for( ; level < total; level++)
 		{
-			if( StatsTable[CList] > stat )
+			if( StatsTable[level] > stat )
 			{
 				break;
 			}
 		}
 		
-		return CList;
+		return level;
 	}
 	
 	//What stat counted from previous level is need to reach next level. (When currlv is at max, stat required returns -1)
